@@ -1,0 +1,14 @@
+namespace com.aldalin.brasalor.Domain.DRAFTS.Entities.OFD.Domains
+{
+    /// <summary>
+    /// Abstract base for domain-specific data; only subclasses are created.
+    /// </summary>
+    public abstract class AbstractDomain : com.aldalin.brasalor.Domain.Entities.AbstractDataObject
+    {
+        #region .ctor
+
+        protected AbstractDomain() : base() { }
+
+        #endregion
+    }
+}
