@@ -1,7 +1,5 @@
 using System;
-using com.aldalin.brasalor.Domain.Entities.Catalogs.Products;
 using com.aldalin.brasalor.Domain.Entities.Interfaces;
-using com.aldalin.brasalor.Domain.Entities.KKMs.KKMModels;
 
 namespace com.aldalin.brasalor.Domain.Entities.Clients
 {

@@ -1,4 +1,3 @@
-using com.aldalin.brasalor.Domain.Entities.Areas;
 using com.aldalin.brasalor.Domain.Entities.Others;
 
 namespace com.aldalin.brasalor.Domain.Entities.Counters

@@ -1,6 +1,5 @@
 namespace com.aldalin.brasalor.Domain.Entities.Counters
 {
-    using com.aldalin.brasalor.Commons.Helpers.Linq;
     using Domain.Entities.Others;
 
     /// <summary>

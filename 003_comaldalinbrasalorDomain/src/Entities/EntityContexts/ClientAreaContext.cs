@@ -1,4 +1,3 @@
-using com.aldalin.brasalor.Domain.Entities.Areas;
 using com.aldalin.brasalor.Domain.Entities.Clients;
 using com.aldalin.brasalor.Domain.Entities.Others;
 using com.aldalin.brasalor.Domain.Entities.Users;

@@ -1,4 +1,3 @@
-using com.aldalin.brasalor.Domain.Entities.FiscalContexts;
 
 namespace com.aldalin.brasalor.Domain.Entities.EntityContexts
 {

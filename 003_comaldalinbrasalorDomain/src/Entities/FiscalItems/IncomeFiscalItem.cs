@@ -1,5 +1,3 @@
-using com.aldalin.brasalor.Domain.Entities.FiscalItems.Base;
-using com.aldalin.brasalor.Domain.Entities.FiscalItems.Common;
 using ItemType = com.aldalin.brasalor.Domain.DRAFTS.Entities.FiscalItems.SimpleFiscalItem;
 
 namespace com.aldalin.brasalor.Domain.Entities.FiscalItems

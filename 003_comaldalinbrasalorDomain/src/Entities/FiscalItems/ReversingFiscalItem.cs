@@ -1,6 +1,4 @@
 using com.aldalin.brasalor.Domain.Entities.Catalogs.FiscalItems;
-using com.aldalin.brasalor.Domain.Entities.FiscalItems.Base;
-using com.aldalin.brasalor.Domain.Entities.FiscalItems.Common;
 
 namespace com.aldalin.brasalor.Domain.Entities.FiscalItems
 {

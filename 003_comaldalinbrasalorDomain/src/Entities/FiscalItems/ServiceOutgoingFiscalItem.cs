@@ -1,4 +1,3 @@
-using com.aldalin.brasalor.Domain.Entities.ChangesJournals;
 using com.aldalin.brasalor.Domain.Entities.Nodes;
 using com.aldalin.brasalor.Domain.Entities.Others;
 

@@ -1,7 +1,6 @@
 using System;
 using com.aldalin.brasalor.Domain.Entities.FiscalItems;
 using com.aldalin.brasalor.Domain.Entities.Interfaces;
-using com.aldalin.brasalor.Domain.Entities.KKMs.KKMModels;
 using com.aldalin.brasalor.Domain.Entities.Others;
 
 namespace com.aldalin.brasalor.Domain.Entities.Nodes

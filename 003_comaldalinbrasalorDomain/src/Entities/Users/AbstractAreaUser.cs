@@ -2,7 +2,6 @@ namespace com.aldalin.brasalor.Domain.Entities.Users
 {
     using System;
     using System.Collections.Generic;
-    using com.aldalin.brasalor.Commons.Helpers.Linq;
     using AccessRules;
     using Domain.Entities.Catalogs;
     using System.ComponentModel;

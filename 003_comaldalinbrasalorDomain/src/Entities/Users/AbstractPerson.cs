@@ -1,6 +1,5 @@
 namespace com.aldalin.brasalor.Domain.Entities.Users
 {
-    using com.aldalin.brasalor.Commons.Helpers.Linq;
 
     ///<summary>
     /// Абстрактный класс, описывающий физическое лицо, ассоциированное с пользователем или кассиром

@@ -3,7 +3,6 @@ using com.aldalin.brasalor.Domain.Entities.Interfaces;
 
 namespace com.aldalin.brasalor.Domain.Entities.Users
 {
-    using com.aldalin.brasalor.Commons.Helpers.Linq;
 
     ///<summary>
     /// Абстрактный класс, описывающий пользователя для входа в систему

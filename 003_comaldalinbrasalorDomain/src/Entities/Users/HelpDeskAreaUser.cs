@@ -1,4 +1,3 @@
-using com.aldalin.brasalor.Domain.Entities.Areas;
 
 namespace com.aldalin.brasalor.Domain.Entities.Users
 {

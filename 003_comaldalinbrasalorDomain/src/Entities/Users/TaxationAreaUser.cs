@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.aldalin.brasalor.Domain.Entities.Areas;
 using com.aldalin.brasalor.Domain.Entities.Clients.Structure;
 using com.aldalin.brasalor.Domain.Entities.Others;
 

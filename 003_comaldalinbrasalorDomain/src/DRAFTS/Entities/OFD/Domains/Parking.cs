@@ -1,7 +1,6 @@
 using System;
 using com.aldalin.brasalor.Domain.DRAFTS.Entities.FiscalItems;
 using com.aldalin.brasalor.Domain.DRAFTS.Entities.OFD.Items;
-using com.aldalin.brasalor.Domain.Entities.FiscalItems.Common;
 
 namespace com.aldalin.brasalor.Domain.DRAFTS.Entities.OFD.Domains
 {
