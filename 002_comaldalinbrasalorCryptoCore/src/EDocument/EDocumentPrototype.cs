@@ -82,11 +82,11 @@ namespace com.aldalin.brasalor.CryptoCore.EDocument
 		{
 			get
 			{
-				return SigningDateTime.ToInvariantString(SigningDateTimeFormat);
+				return DateTimeHelper.ToStringInvariant(SigningDateTime, SigningDateTimeFormat);
 			}
 			set
 			{
-				SigningDateTime = value.ParseDateTime(SigningDateTimeFormat);
+				SigningDateTime = DateTimeHelper.ParseStringInvariant(value, SigningDateTimeFormat);
 			}
 		}
 

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using com.aldalin.brasalor.Commons.Helpers.Objects;
 using com.aldalin.brasalor.CryptoCore.Principal.NativeCryptography;
-using com.aldalin.brasalor.CryptoCore.Principal.NativeCryptography.Structs;
+using static com.aldalin.brasalor.CryptoCore.Principal.NativeCryptography.Structs;
 
 namespace com.aldalin.brasalor.CryptoCore.Principal {
     public class NativeCryptoServiceProvider {

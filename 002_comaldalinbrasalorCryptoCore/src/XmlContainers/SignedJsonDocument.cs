@@ -37,7 +37,7 @@ namespace com.aldalin.brasalor.CryptoCore.XmlContainers {
             var signingDateTimeString = jObject.GetValue("SigningDateTime").ToObject<string>();
 
             const string dateTimeFormat = "dd.MM.yyyy HH:mm:ss,fff 'GMT'zzz";
-            return signingDateTimeString.ParseDateTime(dateTimeFormat);
+            return Commons.Helpers.CommonObjects.DateTimeHelper.ParseStringInvariant(signingDateTimeString, dateTimeFormat);
         }
     }
 }

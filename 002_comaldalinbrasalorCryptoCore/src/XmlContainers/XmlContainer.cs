@@ -46,7 +46,7 @@ namespace com.aldalin.brasalor.CryptoCore.XmlContainers {
 
         protected DateTime? GetDateTimeValue(string nodeName, string format) {
             try {
-                return GetValue(nodeName).ParseDateTime(format);
+                return DateTimeHelper.ParseStringInvariant(GetValue(nodeName), format);
             } catch (System.Exception) {
                 return null;
             }

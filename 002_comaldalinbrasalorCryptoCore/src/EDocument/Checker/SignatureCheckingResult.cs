@@ -81,6 +81,14 @@ namespace com.aldalin.brasalor.CryptoCore.EDocument.Checker
         }
 
         /// <summary>
+        /// True when an item is not OK and its code is not among the acceptable codes.
+        /// </summary>
+        public bool IsNotAcceptable(int[] acceptableCodes)
+        {
+            return CheckingResults.Any(x => x.Status != StatusCodes.OK && x.MessageCode.NotIn(acceptableCodes));
+        }
+
+        /// <summary>
         /// Labels are fixed here and are not localized, unlike in ToStringHTML.
         /// </summary>
         public override String ToString()

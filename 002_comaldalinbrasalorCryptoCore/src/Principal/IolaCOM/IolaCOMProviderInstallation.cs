@@ -1,5 +1,4 @@
 using System;
-using com.aldalin.brasalor.Commons.Helpers.Services;
 using IolaCOM;
 
 namespace com.aldalin.brasalor.CryptoCore.Principal.IolaCOM

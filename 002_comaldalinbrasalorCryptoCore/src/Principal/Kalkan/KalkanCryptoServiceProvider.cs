@@ -10,11 +10,11 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.Kalkan
     using CryptoCore.Checking;
     using CryptoCore.Helpers;
     using CryptoCore.Helpers.Extensions;
-    using OpenSSL.Core;
-    using OpenSSL.X509;
-    using OpenSSL.XMLsec;
+    using global::OpenSSL.Core;
+    using global::OpenSSL.X509;
+    using global::OpenSSL.XMLsec;
     using Org.BouncyCastle.Security;
-    using X509Certificate = OpenSSL.X509.X509Certificate;
+    using X509Certificate = global::OpenSSL.X509.X509Certificate;
 
     /// <summary>
     /// Криптопровайдер Kalkan.

@@ -1,11 +1,20 @@
 using System;
 using System.Runtime.InteropServices;
-using com.aldalin.brasalor.CryptoCore.Principal.NativeCryptography.Structs;
+using static com.aldalin.brasalor.CryptoCore.Principal.NativeCryptography.Structs;
 
 namespace com.aldalin.brasalor.CryptoCore.Principal.NativeCryptography
 {
     public class CryptoApi
     {
+        public const int CRYPT_VERIFYCONTEXT = unchecked((int) 0xF0000000);
+        public const int CRYPT_MACHINE_KEYSET = 0x20;
+        public const int HP_HASHVAL = 0x2;
+        public const int KP_ALGID = 7;
+        public const int KP_KEYLEN = 9;
+        public const int KP_CERTIFICATE = 26;
+        public const int PP_VERSION = 5;
+        public const int PUBLICKEYBLOB = 0x6;
+
         [DllImport("advapi32.dll", SetLastError = true, CharSet = CharSet.Auto)]
         public static extern bool CryptAcquireContext(ref IntPtr hProv, String pszContainer, String pszProvider, Int32 dwProvType, Int32 dwFlags);
 

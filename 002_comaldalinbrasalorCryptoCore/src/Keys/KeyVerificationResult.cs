@@ -1,0 +1,9 @@
+namespace com.aldalin.brasalor.CryptoCore.Keys
+{
+    public enum KeyVerificationResult
+    {
+        OK,
+        WrongSignature,
+        DifferentCertificate
+    }
+}
