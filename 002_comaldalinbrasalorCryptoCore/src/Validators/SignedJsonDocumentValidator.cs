@@ -47,7 +47,7 @@ namespace com.aldalin.brasalor.CryptoCore.Validators
 				Return(222, "В переданном Json не обнаружена информация о дате и времени подписания");
 			}
 
-			if (SignedDocument.GetOriginalDocument().NotFound())
+			if (SignedDocument.GetSignedDocument().NotFound())
 			{
 				Return(940, "Значение подписи переданного JSON не указано");
 			}

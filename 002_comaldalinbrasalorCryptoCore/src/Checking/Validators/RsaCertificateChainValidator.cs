@@ -27,7 +27,8 @@ namespace com.aldalin.brasalor.CryptoCore.Checking.Validators
                 }
             };
             chain.Build(certificate);
-            chainStatus = chain.ChainElements.ToList().SelectMany(x => x.Statuses()).Aggregate(X509ChainStatusFlags.NoError, (flags, status) => flags | status.Status);
+            chainStatus = chain.ChainElements.ToList().SelectMany(x => x.Statuses()).Concat(chain.ChainStatus)
+                .Aggregate(X509ChainStatusFlags.NoError, (flags, status) => flags | status.Status);
         }
 
         public override ItemCheckingResult CheckIssuerValid()
