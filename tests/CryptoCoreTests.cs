@@ -90,6 +90,15 @@ namespace Tests
                     Assert.True(provider.VerifyCertificate(certificate, DateTime.Now).CertificateValid);
                 }
 
+                using (var tool = new OpenSSLTestPki())
+                {
+                    tool.MakeCa("ca");
+                    tool.Issue("ca", "made-by-openssl");
+                    var made = OpenSsl(pki, "made-by-openssl");
+                    made.Parameters.KeystorePath = tool.Dir;
+                    Assert.True(made.VerifyXml(made.SignXml(Xml)));
+                }
+
                 var rsa = new RsaCryptoServiceProvider();
                 Assert.True(rsa.VerifyXml(rsa.SignXml(Xml, certificate)));
 

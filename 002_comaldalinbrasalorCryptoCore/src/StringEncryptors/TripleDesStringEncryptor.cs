@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -21,32 +22,27 @@ namespace com.aldalin.brasalor.CryptoCore.StringEncryptors
             this.decryptor = cryptoServiceProvider.CreateDecryptor(key, iv);
         }
 
+        /// <summary>The ciphertext is written as Base64, so that no byte of it is lost in the text.</summary>
         public string EncryptString(string plainText)
         {
-            return Transform(plainText, encryptor);
+            return plainText == null ? null : Convert.ToBase64String(Transform(Encoding.Default.GetBytes(plainText), encryptor));
         }
 
         public string DecryptString(string encryptedText)
         {
-            return Transform(encryptedText, decryptor);
+            return encryptedText == null ? null : Encoding.Default.GetString(Transform(Convert.FromBase64String(encryptedText), decryptor));
         }
 
-        private static string Transform(string text, ICryptoTransform transform)
+        private static byte[] Transform(byte[] buffer, ICryptoTransform transform)
         {
-            if (text == null)
-            {
-                return null;
-            }
-
             using (MemoryStream memoryStream = new MemoryStream())
             {
                 using (CryptoStream cryptoStream = new CryptoStream(memoryStream, transform, CryptoStreamMode.Write))
                 {
-                    byte[] buffer = Encoding.Default.GetBytes(text);
                     cryptoStream.Write(buffer, 0, buffer.Length);
                     cryptoStream.FlushFinalBlock();
 
-                    return Encoding.Default.GetString(memoryStream.ToArray());
+                    return memoryStream.ToArray();
                 }
             }
         }

@@ -1,6 +1,9 @@
-using System.Security.Cryptography;
+using System;
+using System.IO;
 using System.Security.Cryptography.X509Certificates;
 using com.aldalin.brasalor.CryptoCore.Helpers;
+using Org.BouncyCastle.Pkcs;
+using Org.BouncyCastle.Security;
 
 namespace com.aldalin.brasalor.CryptoCore.Principal.OpenSSL
 {
@@ -33,15 +36,26 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.OpenSSL
             {
                 return OpenKeyContainer(password).HasPrivateKey;
             }
-            catch (CryptographicException)
+            catch (Exception)
             {
                 return false;
             }
         }
 
+        /// <summary>
+        /// Read with BouncyCastle, which also knows the PBES2/AES containers that OpenSSL 3 writes
+        /// by default, and handed to X509Certificate2 re-encrypted with the PKCS#12 algorithms that
+        /// every framework reads (Mono's own reader does not know PBES2).
+        /// </summary>
         private X509Certificate2 OpenKeyContainer(string password)
         {
-            return new X509Certificate2(new CertificatePathHelper().GetCertificatePath(Parameters), password, X509KeyStorageFlags.Exportable);
+            var pin = (password ?? "").ToCharArray();
+            using (var file = File.OpenRead(new CertificatePathHelper().GetCertificatePath(Parameters)))
+            using (var copy = new MemoryStream())
+            {
+                new Pkcs12Store(file, pin).Save(copy, pin, new SecureRandom());
+                return new X509Certificate2(copy.ToArray(), password, X509KeyStorageFlags.Exportable);
+            }
         }
     }
 }
