@@ -104,7 +104,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.IWinPointerReader @__this = global::net.sf.jni4net.utils.Convertor.FullJ2C<global::CsWinPointer.IWinPointerReader>(@__env, @__obj);
 				@__this.@PointerXYEvent(deviceType, pointerID, eventType, inverted, x, y, pressure);
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -120,7 +120,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.IWinPointerReader @__this = global::net.sf.jni4net.utils.Convertor.FullJ2C<global::CsWinPointer.IWinPointerReader>(@__env, @__obj);
 				@__this.@PointerButtonEvent(deviceType, pointerID, eventType, inverted, buttonIndex);
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -136,7 +136,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.IWinPointerReader @__this = global::net.sf.jni4net.utils.Convertor.FullJ2C<global::CsWinPointer.IWinPointerReader>(@__env, @__obj);
 				@__this.@PointerEvent(deviceType, pointerID, eventType, inverted);
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}

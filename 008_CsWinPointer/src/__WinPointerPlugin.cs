@@ -61,7 +61,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@RealTimeStylusEnabled(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.RealTimeStylusEnabledData>(@__env, data));
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -77,7 +77,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@RealTimeStylusDisabled(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.RealTimeStylusDisabledData>(@__env, data));
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -93,7 +93,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@StylusInRange(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.StylusInRangeData>(@__env, data));
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -109,7 +109,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@StylusOutOfRange(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.StylusOutOfRangeData>(@__env, data));
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -125,7 +125,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@StylusDown(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.StylusDownData>(@__env, data));
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -141,7 +141,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@StylusUp(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.StylusUpData>(@__env, data));
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -157,7 +157,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@StylusButtonDown(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.StylusButtonDownData>(@__env, data));
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -173,7 +173,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@StylusButtonUp(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.StylusButtonUpData>(@__env, data));
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -189,7 +189,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@InAirPackets(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.InAirPacketsData>(@__env, data));
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -205,7 +205,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@Packets(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.PacketsData>(@__env, data));
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -221,7 +221,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@SystemGesture(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.SystemGestureData>(@__env, data));
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -237,7 +237,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@TabletAdded(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.TabletAddedData>(@__env, data));
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -253,7 +253,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@TabletRemoved(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.TabletRemovedData>(@__env, data));
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -269,7 +269,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@CustomStylusDataAdded(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.CustomStylusData>(@__env, data));
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -285,7 +285,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@Error(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.ErrorData>(@__env, data));
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -300,7 +300,7 @@ namespace CsWinPointer{
 		private static global::net.sf.jni4net.utils.JniHandle DataInterest15(global::System.IntPtr __envp, global::net.sf.jni4net.utils.JniLocalHandle __obj)
 		{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
-			// If a Java exception is caught, this default handle goes back to the JVM, which then
+			// If an exception is caught, this default handle goes back to the JVM, which then
 			// raises the pending exception.
 			global::net.sf.jni4net.utils.JniHandle @__return = default(global::net.sf.jni4net.utils.JniHandle);
 			try
@@ -309,7 +309,7 @@ namespace CsWinPointer{
 				@__return = global::net.sf.jni4net.utils.Convertor.StrongC2Jp<global::Microsoft.StylusInput.DataInterestMask>(@__env, ((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@DataInterest);
 				return @__return;
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -331,7 +331,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.IWinPointerReader @__source = (global::CsWinPointer.IWinPointerReader) global::net.sf.jni4net.utils.Convertor.FullJ2C<global::CsWinPointer.IWinPointerReader>(@__env, source);
 				@__this.@Initialize(@__source, hWnd);
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -355,7 +355,7 @@ namespace CsWinPointer{
 				@__return = (net.sf.jni4net.utils.JniHandle) global::net.sf.jni4net.utils.Convertor.ArrayPrimC2J(@__env, @__ret);
 				return @__return;
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
@@ -377,7 +377,7 @@ namespace CsWinPointer{
 				global::CsWinPointer.WinPointerPlugin @__real = new global::CsWinPointer.WinPointerPlugin();
 				global::net.sf.jni4net.utils.Convertor.InitProxy(@__env, @__obj, @__real);
 			}
-			catch (global::java.lang.Exception exc)
+			catch (global::System.Exception exc)
 			{
 				@__env.ThrowExisting(exc);
 			}
