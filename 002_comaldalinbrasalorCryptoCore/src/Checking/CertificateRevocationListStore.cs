@@ -1,17 +1,19 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
-using System.Security.Cryptography;
-using System.Text;
 using com.aldalin.brasalor.CryptoCore.Helpers;
 
 namespace com.aldalin.brasalor.CryptoCore.Checking
 {
     /// <summary>
-    /// Local cache of downloaded certificate revocation lists (in the temporary folder).
+    /// Local cache of downloaded certificate revocation lists: each URL is downloaded once per
+    /// process into a file of the temporary folder.
     /// </summary>
     public static class CertificateRevocationListStore
     {
         private static readonly string CacheFolder = Path.Combine(Path.GetTempPath(), "CryptoCoreCrl");
+
+        private static readonly IDictionary<string, string> CrlFiles = new Dictionary<string, string>();
 
         /// <summary>
         /// The path of the CRL from the URL, downloaded on the first request; an empty download
@@ -19,16 +21,10 @@ namespace com.aldalin.brasalor.CryptoCore.Checking
         /// </summary>
         public static string GetCrlFilePath(string url)
         {
-            lock (typeof(CertificateRevocationListStore))
+            lock (CrlFiles)
             {
-                byte[] hash;
-                using (var md5 = MD5.Create())
-                {
-                    hash = md5.ComputeHash(Encoding.UTF8.GetBytes(url));
-                }
-
-                var path = Path.Combine(CacheFolder, BitConverter.ToString(hash).Replace("-", "") + ".crl");
-                if (!File.Exists(path))
+                string path;
+                if (!CrlFiles.TryGetValue(url, out path))
                 {
                     var data = FileDownloader.DownloadFile(url);
                     if (data.Length == 0)
@@ -37,7 +33,9 @@ namespace com.aldalin.brasalor.CryptoCore.Checking
                     }
 
                     Directory.CreateDirectory(CacheFolder);
+                    path = Path.Combine(CacheFolder, Guid.NewGuid().ToString("N") + ".crl");
                     File.WriteAllBytes(path, data);
+                    CrlFiles[url] = path;
                 }
 
                 return path;

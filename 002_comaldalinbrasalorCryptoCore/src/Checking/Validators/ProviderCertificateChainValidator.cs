@@ -7,7 +7,7 @@ namespace com.aldalin.brasalor.CryptoCore.Checking.Validators
 {
     /// <summary>
     /// Judges a certificate by the provider's VerifyCertificate, like the IolaCOM validator: the
-    /// provider's error code goes to the check it belongs to (2x issuer, 4x expiration, 5x
+    /// provider's error code goes to the check it belongs to (2x and 60 issuer, 4x expiration, 5x
     /// revocation); a failure without a code (a message) is reported on revocation as status
     /// unknown. Authority comes from the key usage.
     /// </summary>
@@ -23,6 +23,8 @@ namespace com.aldalin.brasalor.CryptoCore.Checking.Validators
 
         public override ItemCheckingResult CheckIssuerValid()
         {
+            if (DoesNeedCheckIssuer() && providerResult.ErrorCode == MessageCodesRepository.X509ChainBuildFailed)
+                return ItemCheckingResultTemplates.X509ChainBuildFailed;
             return DoesNeedCheckIssuer() ? FromProviderCode(20, 30, "Сертификат издателя не прошёл проверку") : new ItemCheckingResult(StatusCodes.OK);
         }
 
