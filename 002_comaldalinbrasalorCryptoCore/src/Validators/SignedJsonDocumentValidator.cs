@@ -32,7 +32,7 @@ namespace com.aldalin.brasalor.CryptoCore.Validators
 		}
 
 		/// <summary>
-		/// Checks run in this order: JSON shape 650, signing time 222, document presence 940,
+		/// Checks run in this order: JSON shape 650, signing time 222, signature presence 940,
 		/// signer certificate 223, then signature 751.
 		/// </summary>
 		public void OnCorrectness()
