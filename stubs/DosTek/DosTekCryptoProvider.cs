@@ -1,8 +1,15 @@
 // Stand-in for the DosTek cloud signing client (DosTekCryptoServiceClient): the members that
-// DosTekCloudCryptoServiceProvider calls. Signing through the service is not done yet: SignData and
-// SignHash refuse with NotSupportedException.
+// DosTekCloudCryptoServiceProvider (002) calls. It posts the data or hash, Base64, with the INN and PIN as a form
+// to CryptoServiceUrl + "/signData" or "/signHash"; the service answers with a form holding the signature and the
+// signer's DER certificate (Base64), or refuses with an HTTP error whose text comes back in a CryptographicException.
 using System;
+using System.Collections.Specialized;
+using System.IO;
+using System.Net;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Web;
 
 namespace DosTekCryptoServiceClient
 {
@@ -36,12 +43,44 @@ namespace DosTekCryptoServiceClient
 
         public DosTekSignDataResult SignData(byte[] data)
         {
-            throw new NotSupportedException("Подпись через облачный сервис DosTek не реализована.");
+            return Sign("signData", data);
         }
 
         public DosTekSignDataResult SignHash(byte[] hash)
         {
-            throw new NotSupportedException("Подпись через облачный сервис DosTek не реализована.");
+            return Sign("signHash", hash);
+        }
+
+        private DosTekSignDataResult Sign(string operation, byte[] content)
+        {
+            var form = new NameValueCollection
+            {
+                { "inn", Credentials.Inn },
+                { "pin", Credentials.Pin },
+                { "data", Convert.ToBase64String(content) }
+            };
+            byte[] answer;
+            using (var client = new WebClient())
+            {
+                try
+                {
+                    answer = client.UploadValues(Credentials.CryptoServiceUrl.TrimEnd('/') + "/" + operation, form);
+                }
+                catch (WebException e) when (e.Response != null)
+                {
+                    using (var reader = new StreamReader(e.Response.GetResponseStream(), Encoding.UTF8))
+                    {
+                        throw new CryptographicException("Сервис подписи DosTek отказал: " + reader.ReadToEnd(), e);
+                    }
+                }
+            }
+
+            var result = HttpUtility.ParseQueryString(Encoding.UTF8.GetString(answer));
+            return new DosTekSignDataResult
+            {
+                Signature = Convert.FromBase64String(result["signature"]),
+                Certificate = new X509Certificate2(Convert.FromBase64String(result["certificate"]))
+            };
         }
     }
 }

@@ -75,12 +75,20 @@ namespace net.sf.jni4net.jni
             lock (sync) return classes.TryGetValue(javaName, out var cls) ? cls.Handle : null;
         }
 
-        /// <summary>Registers every jni4net proxy type of the assembly.</summary>
+        /// <summary>
+        /// Registers every jni4net proxy type of the assembly: CLR types for Java (JavaProxy), and CLR proxies of
+        /// Java classes (JavaClass), whose static __Init gets the Java class of their full name.
+        /// </summary>
         public void RegisterAssembly(Assembly assembly)
         {
             foreach (var type in assembly.GetTypes().Where(t => t.IsDefined(typeof(JavaProxyAttribute), false)))
             {
                 RegisterType(type);
+            }
+
+            foreach (var type in assembly.GetTypes().Where(t => t.IsDefined(typeof(JavaClassAttribute), false)))
+            {
+                InvokeStatic(type, "__Init", Env, GetClass(type.FullName).Handle);
             }
         }
 

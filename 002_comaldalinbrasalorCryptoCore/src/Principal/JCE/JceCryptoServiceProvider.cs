@@ -1,6 +1,7 @@
 using System;
 using System.Security.Cryptography.X509Certificates;
 using com.aldalin.brasalor.CryptoCore.Checking;
+using com.aldalin.brasalor.CryptoCore.Principal.VipNet;
 using kz.aldalin.jce.provider;
 
 namespace com.aldalin.brasalor.CryptoCore.Principal.JCE
@@ -18,6 +19,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.JCE
         public ICryptoServiceProvider Init(CryptoParameters parameters)
         {
             Parameters = parameters;
+            if (parameters.UseCSPToSignData) GetParametersValidator()?.Validate(parameters);
             BridgeManager.Initialize(parameters);
             javaProvider = BridgeObjectManager.GetInstance(parameters);
             return this;
@@ -84,9 +86,10 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.JCE
             return javaProvider.checkPassword(password);
         }
 
+        /// <summary>The ViPNet JCE key containers need their settings; the other JCE providers have no validator.</summary>
         public ICryptoParametersValidator GetParametersValidator()
         {
-            return null;
+            return CryptoProviderType.IsCryptoProviderVipNetJCE(Parameters.Provider) ? new VipNetJceCryptoParametersValidator() : null;
         }
     }
 }
