@@ -46,11 +46,9 @@ namespace DosTekCloud
 
         public static void Main(string[] args)
         {
-            using (var service = new DosTekCloudService(args[0], args.Length > 1 ? int.Parse(args[1]) : 0))
-            {
-                Console.WriteLine("DosTek cloud signing stand-in at " + service.Url + " (Enter stops it)");
-                Console.ReadLine();
-            }
+            var service = new DosTekCloudService(args[0], args.Length > 1 ? int.Parse(args[1]) : 0);
+            Console.WriteLine("DosTek cloud signing stand-in at " + service.Url + " (runs until stopped)");
+            Thread.Sleep(Timeout.Infinite);
         }
 
         private void Serve()
