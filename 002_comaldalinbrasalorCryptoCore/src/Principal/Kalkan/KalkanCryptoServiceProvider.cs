@@ -38,6 +38,11 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.Kalkan
 
         public ICryptoServiceProvider Init(CryptoParameters parameters)
         {
+            if (parameters.UseCSPToSignData)
+            {
+                this.GetParametersValidator().Validate(parameters);
+            }
+
             this.Parameters = parameters;
             this.xmlClass = new XMLClass();
 

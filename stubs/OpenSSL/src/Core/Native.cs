@@ -29,6 +29,27 @@ namespace OpenSSL.Core
             return ret;
         }
 
+        private static bool legacyLoaded;
+
+        /// <summary>
+        /// Loads OpenSSL 3's legacy provider (with the default one, which an explicit load no longer brings by itself),
+        /// so that PKCS#12 containers encrypted with older algorithms (RC2, 3DES) can be read.
+        /// </summary>
+        public static void LoadLegacyAlgorithms()
+        {
+            lock (Lib)
+            {
+                if (!legacyLoaded)
+                {
+                    ExpectNonNull(OSSL_PROVIDER_load(IntPtr.Zero, "default"));
+                    ExpectNonNull(OSSL_PROVIDER_load(IntPtr.Zero, "legacy"));
+                    legacyLoaded = true;
+                }
+            }
+        }
+
+        [DllImport(Lib)] public static extern IntPtr OSSL_PROVIDER_load(IntPtr libctx, string name);
+
         // Errors
         [DllImport(Lib)] public static extern ulong ERR_get_error();
         [DllImport(Lib)] public static extern void ERR_error_string_n(ulong e, StringBuilder buf, UIntPtr len);

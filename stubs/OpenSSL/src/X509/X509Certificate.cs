@@ -17,6 +17,7 @@ namespace OpenSSL.X509
         /// <summary>Reads a PKCS#12 container: its certificate with its private key.</summary>
         public static X509Certificate FromPKCS12(BIO bio, string password)
         {
+            Native.LoadLegacyAlgorithms();
             IntPtr p12 = Native.ExpectNonNull(Native.d2i_PKCS12_bio(bio.Handle, IntPtr.Zero));
             try
             {

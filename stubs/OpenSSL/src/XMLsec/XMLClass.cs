@@ -6,6 +6,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
+using System.Text;
 using System.Xml;
 using OpenSSL.Core;
 using OpenSSL.X509;
@@ -26,7 +27,7 @@ namespace OpenSSL.XMLsec
         }
 
         /// <summary>
-        /// Signs the whole document with an enveloped signature (RSA-SHA256, exclusive of the Signature element),
+        /// Signs the whole document (UTF-8 bytes) with an enveloped signature (RSA-SHA256, exclusive of the Signature element),
         /// using the key of the PKCS#12 container at p12Path and putting its certificate into KeyInfo.
         /// keyAlias is not used: the container's first key signs.
         /// </summary>
@@ -57,11 +58,8 @@ namespace OpenSSL.XMLsec
                 document.DocumentElement.AppendChild(document.ImportNode(signedXml.GetXml(), true));
             }
 
-            using (var stream = new MemoryStream())
-            {
-                document.Save(stream);
-                return stream.ToArray();
-            }
+            // UTF-8 without a byte order mark, as the caller reads it back
+            return new UTF8Encoding(false).GetBytes(document.OuterXml);
         }
 
         /// <summary>
