@@ -67,13 +67,10 @@ namespace OpenSSL.Core
         // Stacks
         [DllImport(Lib)] public static extern int OPENSSL_sk_num(IntPtr st);
         [DllImport(Lib)] public static extern IntPtr OPENSSL_sk_value(IntPtr st, int i);
-        [DllImport(Lib)] public static extern IntPtr OPENSSL_sk_new_null();
-        [DllImport(Lib)] public static extern int OPENSSL_sk_push(IntPtr st, IntPtr data);
         [DllImport(Lib)] public static extern void OPENSSL_sk_free(IntPtr st);
 
         // Certificates, keys, PKCS#12
         [DllImport(Lib)] public static extern IntPtr d2i_X509_bio(IntPtr bp, IntPtr x509);
-        [DllImport(Lib)] public static extern int i2d_X509_bio(IntPtr bp, IntPtr x509);
         [DllImport(Lib)] public static extern IntPtr PEM_read_bio_X509(IntPtr bp, IntPtr x, IntPtr cb, IntPtr u);
         [DllImport(Lib)] public static extern int PEM_write_bio_X509(IntPtr bp, IntPtr x);
         [DllImport(Lib)] public static extern void X509_free(IntPtr a);
