@@ -29,6 +29,27 @@ namespace OpenSSL.Core
             return ret;
         }
 
+        private static bool legacyLoaded;
+
+        /// <summary>
+        /// Loads OpenSSL 3's legacy provider (with the default one, which an explicit load no longer brings by itself),
+        /// so that PKCS#12 containers encrypted with older algorithms (RC2, 3DES) can be read.
+        /// </summary>
+        public static void LoadLegacyAlgorithms()
+        {
+            lock (Lib)
+            {
+                if (!legacyLoaded)
+                {
+                    ExpectNonNull(OSSL_PROVIDER_load(IntPtr.Zero, "default"));
+                    ExpectNonNull(OSSL_PROVIDER_load(IntPtr.Zero, "legacy"));
+                    legacyLoaded = true;
+                }
+            }
+        }
+
+        [DllImport(Lib)] public static extern IntPtr OSSL_PROVIDER_load(IntPtr libctx, string name);
+
         // Errors
         [DllImport(Lib)] public static extern ulong ERR_get_error();
         [DllImport(Lib)] public static extern void ERR_error_string_n(ulong e, StringBuilder buf, UIntPtr len);
@@ -46,13 +67,10 @@ namespace OpenSSL.Core
         // Stacks
         [DllImport(Lib)] public static extern int OPENSSL_sk_num(IntPtr st);
         [DllImport(Lib)] public static extern IntPtr OPENSSL_sk_value(IntPtr st, int i);
-        [DllImport(Lib)] public static extern IntPtr OPENSSL_sk_new_null();
-        [DllImport(Lib)] public static extern int OPENSSL_sk_push(IntPtr st, IntPtr data);
         [DllImport(Lib)] public static extern void OPENSSL_sk_free(IntPtr st);
 
         // Certificates, keys, PKCS#12
         [DllImport(Lib)] public static extern IntPtr d2i_X509_bio(IntPtr bp, IntPtr x509);
-        [DllImport(Lib)] public static extern int i2d_X509_bio(IntPtr bp, IntPtr x509);
         [DllImport(Lib)] public static extern IntPtr PEM_read_bio_X509(IntPtr bp, IntPtr x, IntPtr cb, IntPtr u);
         [DllImport(Lib)] public static extern int PEM_write_bio_X509(IntPtr bp, IntPtr x);
         [DllImport(Lib)] public static extern void X509_free(IntPtr a);
