@@ -16,7 +16,8 @@ namespace Tests
 {
     /// <summary>
     /// 002's web application (examples/web) under the xsp4 stand-in: a copy of it in a temporary folder, its key made
-    /// with openssl under App_Data/KeyStore, files posted to /edoc.
+    /// with openssl under App_Data/KeyStore, files posted to /edoc. The key is found only through web.config's
+    /// CryptoParametersString (name, PIN) and the default KeyStore path with ${basedir} expanded to that folder.
     /// </summary>
     public class CryptoCoreWebTests
     {
