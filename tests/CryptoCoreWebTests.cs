@@ -15,7 +15,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 002's web application (examples/web) under the xsp4 stand-in: a copy of it in a temporary folder, its key made
+    /// 002's web application (examples/web) under Mono's ASP.NET server behind nginx (examples/web/serve.sh): a copy of it in a temporary folder, its key made
     /// with openssl under App_Data/KeyStore, files posted to /edoc. The key is found only through web.config's
     /// CryptoParametersString (name, PIN) and the default KeyStore path with ${basedir} expanded to that folder.
     /// </summary>
@@ -44,17 +44,12 @@ namespace Tests
                 listener.Start();
                 var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
                 listener.Stop();
-                var info = new ProcessStartInfo("mono", $"\"{Path.Combine(repository, "stubs", "Xsp4", "bin", "Xsp4Host.exe")}\" --address 127.0.0.1 --port {port} --root \"{root}\"")
-                {
-                    UseShellExecute = false, RedirectStandardOutput = true
-                };
-                info.EnvironmentVariables["MONO_IOMAP"] = "all";
-                using (var server = Process.Start(info))
+                var server = Process.Start(new ProcessStartInfo("bash", $"\"{Path.Combine(repository, "examples", "web", "serve.sh")}\" \"{root}\" {port}") { UseShellExecute = false });
                 using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(120) })
                 {
                     try
                     {
-                        server.StandardOutput.ReadLine();
+                        for (var tries = 0; !Connects(port) && tries < 100; tries++) Thread.Sleep(200);
                         Func<byte[], string, string> post = (data, name) =>
                         {
                             var form = new MultipartFormDataContent { { new ByteArrayContent(data), "file", "upload" }, { new StringContent(name), "name" } };
@@ -80,11 +75,17 @@ namespace Tests
                     }
                     finally
                     {
-                        server.Kill();
+                        Process.Start("kill", "-TERM " + server.Id).WaitForExit();
                         server.WaitForExit();
                     }
                 }
             }
+        }
+
+        private static bool Connects(int port)
+        {
+            try { using (new TcpClient("127.0.0.1", port)) return true; }
+            catch (SocketException) { return false; }
         }
     }
 }
