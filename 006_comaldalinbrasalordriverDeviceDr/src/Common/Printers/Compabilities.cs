@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers
+{
+    /// <summary>
+    /// What a printer offers a caller: the QR code scales and error correction levels it prints.
+    /// </summary>
+    public class Compabilities
+    {
+        public HashSet<QRCodeScale> QRCodeScales { get; set; }
+
+        public HashSet<QRCodeECCLevel> QRCodeECCLevels { get; set; }
+    }
+}
