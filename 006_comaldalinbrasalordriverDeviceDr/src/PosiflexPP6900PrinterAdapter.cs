@@ -207,9 +207,10 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
                 case PrinterFont.SHTRIH_2:
                 case PrinterFont.BOLD:
                 case PrinterFont.SHTRIH_4:
-                    // TOTAL and BOLD are printed with the same mode flags, even though
-                    // ReadFontSettings reports different sizes for them.
-                    DeviceDriver.SelectPrintModes(actualFont, false, false, true, false);
+                    // TOTAL is printed double high and double wide, BOLD double wide, as
+                    // ReadFontSettings reports them.
+                    var doubleHigh = font == PrinterFont.TOTAL || font == PrinterFont.SHTRIH_2;
+                    DeviceDriver.SelectPrintModes(actualFont, false, doubleHigh, true, false);
                     DeviceDriver.Buffer(text);
                     DeviceDriver.PrintAndLineFeed();
                     DeviceDriver.SelectPrintModes(actualFont, false, false, false, false);

@@ -59,17 +59,19 @@ namespace Stubs
         }
 
         /// <summary>
-        /// Everything recorded so far, once the line has been quiet for 150 ms: each command as
-        /// one array, and each run of text bytes as one array.
+        /// Everything recorded so far, once the line has been quiet for 150 ms (counted from this
+        /// call at the earliest, so bytes already written reach the record): each command as one
+        /// array, and each run of text bytes as one array.
         /// </summary>
         public List<byte[]> Commands
         {
             get
             {
+                var sinceCall = Stopwatch.StartNew();
                 while (true)
                 {
                     lock (commands)
-                        if (sinceLastByte.ElapsedMilliseconds >= 150) return commands.ToList();
+                        if (sinceLastByte.ElapsedMilliseconds >= 150 && sinceCall.ElapsedMilliseconds >= 150) return commands.ToList();
                     Thread.Sleep(20);
                 }
             }
@@ -77,7 +79,6 @@ namespace Stubs
 
         public void Clear()
         {
-            var unused = Commands;
             lock (commands) commands.Clear();
         }
 
