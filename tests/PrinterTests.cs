@@ -27,18 +27,22 @@ namespace Tests
 
             public Rig(bool use80mm = true, bool connect = true)
             {
-                Protocol = new PosiflexPP6900ProtocolImplementation(new ProtocolConfiguration { PortName = Printer.PortPath, BaudRate = 9600, CommandTimeout = 300 });
+                Protocol = new PosiflexPP6900ProtocolImplementation(new ProtocolConfiguration { PortName = Printer.PortPath, BaudRate = 9600, CommandTimeout = 1000 });
                 if (connect) Connect(use80mm);
             }
 
             public void Connect(bool use80mm) => Adapter = new PosiflexPP6900PrinterAdapter(Protocol, new PosiflexPP6900PrinterAdapterConfiguration { Use80mmPaper = use80mm });
 
-            /// <summary>What the printer received since the last call, each command in hex.</summary>
+            /// <summary>
+            /// What the printer received since the last call, each command in hex. A status request
+            /// sent first, and answered once the printer has taken everything before it, marks the end.
+            /// </summary>
             public List<string> Sent()
             {
+                Assert.NotNull(Protocol.ExecuteCommand(0x10, 0x04, 0x01));
                 var sent = Printer.Commands.Select(c => BitConverter.ToString(c).Replace('-', ' ')).ToList();
                 Printer.Clear();
-                return sent;
+                return sent.Take(sent.Count - 1).ToList();
             }
 
             public void Dispose()
@@ -78,6 +82,7 @@ namespace Tests
                 rig.Printer.Silent = true;
                 var e = Assert.ThrowsAny<AbstractDriverException>(() => rig.Connect(true));
                 Assert.Equal("Нет связи с устройством", e.Message);
+                rig.Printer.Silent = false;
                 Assert.Equal(new[] { "10 04 01" }, rig.Sent());
             }
         }

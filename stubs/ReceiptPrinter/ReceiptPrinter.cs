@@ -5,7 +5,6 @@
 // state it is given. It prints nothing: tests and the stand-in's program read what it recorded.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -32,7 +31,6 @@ namespace Stubs
         private readonly Thread reader;
         private readonly List<byte> pending = new List<byte>();
         private readonly List<byte[]> commands = new List<byte[]>();
-        private readonly Stopwatch sinceLastByte = Stopwatch.StartNew();
         private volatile bool stopping;
 
         public ReceiptPrinter(string portPath)
@@ -59,22 +57,13 @@ namespace Stubs
         }
 
         /// <summary>
-        /// Everything recorded so far, once the line has been quiet for 150 ms (counted from this
-        /// call at the earliest, so bytes already written reach the record): each command as one
-        /// array, and each run of text bytes as one array.
+        /// Everything recorded so far: each command as one array, and each run of text bytes as one
+        /// array. A status request is recorded before it is answered, so once its answer has come,
+        /// everything sent before it is here.
         /// </summary>
         public List<byte[]> Commands
         {
-            get
-            {
-                var sinceCall = Stopwatch.StartNew();
-                while (true)
-                {
-                    lock (commands)
-                        if (sinceLastByte.ElapsedMilliseconds >= 150 && sinceCall.ElapsedMilliseconds >= 150) return commands.ToList();
-                    Thread.Sleep(20);
-                }
-            }
+            get { lock (commands) return commands.ToList(); }
         }
 
         public void Clear()
@@ -112,7 +101,6 @@ namespace Stubs
                 {
                     pending.AddRange(buffer.Take(count));
                     Parse();
-                    sinceLastByte.Restart();
                 }
             }
         }

@@ -32,7 +32,7 @@ namespace com.aldalin.brasalor.CryptoCore.Validators
 		}
 
 		/// <summary>
-		/// Checks run in this order: JSON shape 650, signing time 222, document presence 940,
+		/// Checks run in this order: JSON shape 650, signing time 222, signature presence 940,
 		/// signer certificate 223, then signature 751.
 		/// </summary>
 		public void OnCorrectness()
@@ -47,7 +47,7 @@ namespace com.aldalin.brasalor.CryptoCore.Validators
 				Return(222, "В переданном Json не обнаружена информация о дате и времени подписания");
 			}
 
-			if (SignedDocument.GetOriginalDocument().NotFound())
+			if (SignedDocument.GetSignedDocument().NotFound())
 			{
 				Return(940, "Значение подписи переданного JSON не указано");
 			}
