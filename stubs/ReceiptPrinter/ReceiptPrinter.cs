@@ -2,7 +2,7 @@
 // pseudo-terminal pair, links the terminal end at a path the caller gives (the "serial port" the
 // driver opens; Mono needs stubs/serialshim for that), keeps the line raw, records every command it
 // is sent, and answers each real-time status request DLE EOT n with one status byte made from the
-// state it is given. It prints nothing: tests and the stand-in's program read what it recorded.
+// state it is given. It makes no paper output: tests and the stand-in's program read what it recorded.
 using System;
 using System.Collections.Generic;
 using System.Linq;
