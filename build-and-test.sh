@@ -2,5 +2,7 @@
 # Builds every part, the stand-ins and the examples, then runs all tests under Mono and Xvfb.
 set -e
 cd "$(dirname "$0")"
+# The serial-port shim lets Mono open the stand-in devices' pseudo-terminals as serial ports.
+gcc -shared -fPIC -O2 -o stubs/serialshim/libserialshim.so stubs/serialshim/serialshim.c -ldl
 dotnet build Project.sln -nologo -v q
-xvfb-run -a dotnet test Project.sln --no-build -nologo
+xvfb-run -a env LD_PRELOAD="$PWD/stubs/serialshim/libserialshim.so" dotnet test Project.sln --no-build -nologo
