@@ -222,7 +222,7 @@ namespace RenreNia
                     return "{\"Status\" :501,\"ERROR\":\"IMAGES NOT PROPER\"}";
                 }
             }
-            if (IncludeWt && tmpweightValue == "0.0")
+            if (IncludeWt && tmpweightValue == "0")
             {
                 return "{\"Status\" :501,\"ERROR\":\"0 WEIGHT\"}";
             }
