@@ -96,7 +96,8 @@ namespace Tests
         {
             foreach (Process p in processes)
             {
-                try { p.Kill(); p.WaitForExit(5000); } catch (InvalidOperationException) { }
+                kill(p.Id, 15); // SIGTERM, so that a scale removes its link
+                p.WaitForExit(5000);
             }
             if (networkUp) Run("stop");
         }
@@ -143,5 +144,8 @@ namespace Tests
 
         [DllImport("libc", SetLastError = true)]
         private static extern int setns(int fd, int nstype);
+
+        [DllImport("libc")]
+        private static extern int kill(int pid, int signal);
     }
 }

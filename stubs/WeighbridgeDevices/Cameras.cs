@@ -77,7 +77,7 @@ namespace WeighbridgeDevices
             {
                 g.Clear(front ? Color.FromArgb(200, 220, 240) : Color.FromArgb(40, 30, 20));
                 // Grain, as a real sensor has, and a moving truck-sized box.
-                for (int i = 0; i < width * height / 20; i++)
+                for (int i = 0; i < width * height / 30; i++)
                 {
                     int shade = noise.Next(256);
                     bitmap.SetPixel(noise.Next(width), noise.Next(height), Color.FromArgb(shade, shade, shade));
