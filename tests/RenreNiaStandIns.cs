@@ -43,10 +43,10 @@ namespace Tests
             return link;
         }
 
-        /// <summary>A window manager on the display, which minimising needs (openbox; none if one runs).</summary>
+        /// <summary>A window manager on the display, which minimising needs (openbox), once it has started.</summary>
         public void StartWindowManager()
         {
-            processes.Add(Process.Start(new ProcessStartInfo("openbox") { UseShellExecute = false, RedirectStandardError = true }));
+            Start("openbox", "--startup \"echo window manager on display\"");
         }
 
         /// <summary>Namespaces, cameras, and a server and scale for the host namespace, once.</summary>

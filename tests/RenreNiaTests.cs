@@ -90,10 +90,10 @@ namespace Tests
             });
         }
 
-        /// <summary>The window's state once the window manager has acted (or after 5 s).</summary>
+        /// <summary>The window's state once the window manager has acted (or after 10 s).</summary>
         private static FormWindowState Settled(Form window, FormWindowState expected)
         {
-            for (int i = 0; i < 50 && window.WindowState != expected; i++) Thread.Sleep(100);
+            for (int i = 0; i < 100 && window.WindowState != expected; i++) Thread.Sleep(100);
             return window.WindowState;
         }
 

@@ -17,6 +17,8 @@ namespace WebEye.Controls.WinForms.StreamPlayerControl
 {
     public class StreamPlayerControl : UserControl
     {
+        // One frame decoded at a time by all players.
+        private static readonly object Decoding = new object();
         private readonly object frameLock = new object();
         private Bitmap currentFrame;
         private volatile bool stopping;
@@ -111,11 +113,16 @@ namespace WebEye.Controls.WinForms.StreamPlayerControl
                     }
                     // System.Drawing decodes the JPEG: OpenCvSharp's native library carries a libjpeg
                     // of its own that cannot share a process with libgdiplus's.
-                    using (MemoryStream data = new MemoryStream(jpeg))
-                    using (Bitmap decoded = new Bitmap(data))
+                    Bitmap bitmap;
+                    lock (Decoding)
                     {
-                        Show(new Bitmap(decoded));
+                        using (MemoryStream data = new MemoryStream(jpeg))
+                        using (Bitmap decoded = new Bitmap(data))
+                        {
+                            bitmap = new Bitmap(decoded);
+                        }
                     }
+                    Show(bitmap);
                 }
             }
         }

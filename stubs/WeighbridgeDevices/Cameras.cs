@@ -14,7 +14,7 @@ namespace WeighbridgeDevices
 {
     public static class Cameras
     {
-        // libgdiplus is not safe for drawing on several threads at once.
+        // One frame drawn at a time (libgdiplus) for all viewers.
         private static readonly object Drawing = new object();
 
         public static void Run(IPAddress address, int port)
