@@ -5,4 +5,7 @@ cd "$(dirname "$0")"
 # The serial-port shim lets Mono open the stand-in devices' pseudo-terminals as serial ports.
 gcc -shared -fPIC -O2 -o stubs/serialshim/libserialshim.so stubs/serialshim/serialshim.c -ldl
 dotnet build Project.sln -nologo -v q
-xvfb-run -a env LD_PRELOAD="$PWD/stubs/serialshim/libserialshim.so" dotnet test Project.sln --no-build -nologo
+# libcrypto is preloaded too: OpenCvSharp's native library (011) exports a static OpenSSL of its own, and once it
+# is loaded, a libcrypto loaded after it would bind its internal calls to that copy (the OpenSSL stand-in's tests
+# share the test process with 011's).
+xvfb-run -a env LD_PRELOAD="$PWD/stubs/serialshim/libserialshim.so libcrypto.so.3" dotnet test Project.sln --no-build -nologo
