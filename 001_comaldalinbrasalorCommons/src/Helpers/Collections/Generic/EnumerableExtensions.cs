@@ -14,5 +14,11 @@ namespace com.aldalin.brasalor.Commons.Helpers.Collections.Generic
         {
             return string.Join(", ", source.Select(selector));
         }
+
+        /// <summary>The items joined with a space; a null sequence gives an empty string.</summary>
+        public static string Inline<T>(this IEnumerable<T> source)
+        {
+            return source == null ? "" : string.Join(" ", source);
+        }
     }
 }
