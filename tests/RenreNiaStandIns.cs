@@ -121,9 +121,10 @@ namespace Tests
         {
             Process p = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true });
             processes.Add(p);
-            // Each stand-in prints one line with " on " once it listens.
-            string line = p.StandardOutput.ReadLine();
-            if (line == null || !line.Contains(" on ")) throw new InvalidOperationException(program + " " + arguments + " did not start");
+            // Each stand-in prints a line with " on " once it listens (openbox may print messages before it).
+            string line;
+            do line = p.StandardOutput.ReadLine(); while (line != null && !line.Contains(" on "));
+            if (line == null) throw new InvalidOperationException(program + " " + arguments + " did not start");
         }
 
         private static int FreePort()
