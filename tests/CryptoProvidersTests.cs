@@ -1,11 +1,15 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using com.aldalin.brasalor.Commons.Validation.Exceptions;
+using com.aldalin.brasalor.CryptoCore.Core;
+using com.aldalin.brasalor.CryptoCore.EDocument.Checker;
 using com.aldalin.brasalor.CryptoCore.Principal;
 using com.aldalin.brasalor.CryptoCore.Principal.JCE;
+using com.aldalin.brasalor.CryptoCore.Principal.Parameters;
 using com.aldalin.brasalor.CryptoCore.Principal.VipNet;
 using com.aldalin.brasalor.CryptoCore.Providers;
 using DosTekCloud;
@@ -14,7 +18,10 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The JCE providers (Java provider through the jni4net stand-in) and DosTekCloud (cloud signing stand-in).</summary>
+    /// <summary>
+    /// The JCE providers (Java provider through the jni4net stand-in), VipNet (CryptoAPI stand-in) and DosTekCloud
+    /// (cloud signing stand-in).
+    /// </summary>
     public class CryptoProvidersTests
     {
         private const string Xml = "<?xml version=\"1.0\"?><a><b>1</b></a>";
@@ -24,6 +31,54 @@ namespace Tests
             Provider = "KalkanJCE", KeystorePath = pki.Dir, DefaultKeyUID = key + ".p12", DefaultPIN = CryptoCoreTestPki.Pin,
             JarsClassPath = Path.Combine(pki.Dir, "java"), JvmOptions = "-Xmx128m", UseCSPToSignData = true, UseCSPToVerifyData = true
         };
+
+        /// <summary>Signs the XML and a text, verifies both and their changed forms; returns the signed XML.</summary>
+        private static string SignsAndVerifies(ICryptoProvider provider, X509Certificate2 certificate)
+        {
+            var signed = provider.SignXml(Xml);
+            Assert.True(provider.VerifyXml(signed));
+            Assert.False(provider.VerifyXml(signed.Replace("<b>1</b>", "<b>2</b>")));
+            var signature = provider.SignData("text");
+            Assert.True(provider.VerifyData(signature, "text", certificate));
+            Assert.False(provider.VerifyData(signature, "other", certificate));
+            Assert.Equal(certificate, provider.ExportDefaultCertificate());
+            return signed;
+        }
+
+        /// <summary>Provider "VipNet" as a web application sets it up, on the containers of the PKI's folder.</summary>
+        private static ICryptoProvider VipNet(CryptoCoreTestPki pki, string pin = CryptoCoreTestPki.Pin)
+        {
+            Environment.SetEnvironmentVariable("VIPNET_CSP_CONTAINERS", pki.Dir);
+            return new CryptoProvider().Init(new CryptoParametersBuilder().UseDefaultValuesIfNecessary(new CryptoProviderParametersProvider().GetDefaultValues())
+                .Build("Provider=VipNet;StoreLocation=CurrentUser;Container=signer;DefaultPIN=" + pin));
+        }
+
+        [Fact]
+        public void VipNetProviderSignsAndVerifiesThroughTheCryptoApi()
+        {
+            using (var pki = new CryptoCoreTestPki())
+            {
+                var certificate = pki.Issue("signer");
+                var provider = VipNet(pki);
+                var signed = SignsAndVerifies(provider, certificate);
+                Assert.Contains("Algorithm=\"http://www.w3.org/2001/04/xmldsig-more#gostr34102001-gostr3411\"", signed);
+                Assert.Contains("Algorithm=\"http://www.w3.org/2001/04/xmldsig-more#gostr3411\"", signed);
+                Assert.Equal(unchecked((int)0x8010006B), Assert.Throws<Win32Exception>(() => VipNet(pki, "wrong").SignData("text")).NativeErrorCode);
+            }
+        }
+
+        [Fact]
+        public void VipNetProviderCreatesAndChecksEDocuments()
+        {
+            using (var pki = new CryptoCoreTestPki())
+            {
+                pki.Issue("signer");
+                var core = new CryptoCoreImplementation(VipNet(pki));
+                var eDocument = core.CreateEDocument(Encoding.UTF8.GetBytes("report"), "report.txt");
+                Assert.Equal(StatusCodes.OK, core.CheckEDocument(eDocument, new int[0]).SignatureValid.Status);
+                Assert.Equal(StatusCodes.FAILED, core.CheckEDocument(eDocument.Replace("<Name>report</Name>", "<Name>other</Name>"), new int[0]).SignatureValid.Status);
+            }
+        }
 
         [Fact]
         public void JceProviderStartsTheBridgeOnceAndSignsThroughOneJavaObjectPerKeySet()
@@ -45,13 +100,7 @@ namespace Tests
                 Assert.Same(BridgeObjectManager.GetInstance(Jce(pki, "signer")), BridgeObjectManager.GetInstance(Jce(pki, "signer")));
                 Assert.NotSame(BridgeObjectManager.GetInstance(Jce(pki, "signer")), BridgeObjectManager.GetInstance(Jce(pki, "expired")));
 
-                var signed = provider.SignXml(Xml);
-                Assert.True(provider.VerifyXml(signed));
-                Assert.False(provider.VerifyXml(signed.Replace("<b>1</b>", "<b>2</b>")));
-                var signature = provider.SignData("text");
-                Assert.True(provider.VerifyData(signature, "text", certificate));
-                Assert.False(provider.VerifyData(signature, "other", certificate));
-                Assert.Equal(certificate, provider.ExportDefaultCertificate());
+                SignsAndVerifies(provider, certificate);
                 Assert.True(provider.CheckPassword(CryptoCoreTestPki.Pin));
                 Assert.False(provider.CheckPassword("wrong"));
                 Assert.Equal(20, provider.VerifyCertificate(certificate, DateTime.Now).ErrorCode);
@@ -81,13 +130,18 @@ namespace Tests
             using (var service = new DosTekCloudService(pki.Dir))
             {
                 var certificate = pki.Issue("123456789012");
-                var parameters = new CryptoParameters { Provider = "DosTekCloud", DefaultINN = "123456789012", DefaultPIN = CryptoCoreTestPki.Pin, UseCSPToSignData = true };
+                var parameters = new CryptoParameters { Provider = "DosTekCloud", DefaultINN = "123456789012", DefaultPIN = CryptoCoreTestPki.Pin, UseCSPToSignData = true, UseCSPToVerifyData = true, Container = "123456789012" };
+                Environment.SetEnvironmentVariable("VIPNET_CSP_CONTAINERS", pki.Dir);
                 Assert.Throws<ValidationException>(() => new CryptoProvider().Init(parameters));
 
                 parameters.CryptoServiceUrl = service.Url;
                 var provider = new CryptoProvider().Init(parameters);
                 var signature = Convert.FromBase64String(provider.SignData("text"));
                 Assert.True(certificate.GetRSAPublicKey().VerifyData(Encoding.UTF8.GetBytes("text"), signature, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
+                var signed = provider.SignXml(Xml);
+                Assert.True(provider.VerifyXml(signed));
+                Assert.False(provider.VerifyXml(signed.Replace("<b>1</b>", "<b>2</b>")));
+                Assert.Equal(certificate, provider.ExportDefaultCertificate());
 
                 parameters.DefaultPIN = "wrong";
                 Assert.Contains("wrong PIN", Assert.Throws<CryptographicException>(() => new CryptoProvider().Init(parameters).SignData("text")).Message);
@@ -97,10 +151,18 @@ namespace Tests
         }
 
         [Fact]
-        public void InstallationChecksFindNoWindowsProviderHere()
+        public void InstallationChecksAnswerFromWhatThisMachineHas()
         {
             Assert.False(new JCEProviderInstallation().CheckInstallation("1.7"));
-            Assert.Throws<DllNotFoundException>(() => new VipNetProviderInstallation().CheckInstallation("3.0"));
+            using (var pki = new CryptoCoreTestPki())
+            {
+                pki.Issue("second");
+                pki.Issue("first");
+                Environment.SetEnvironmentVariable("VIPNET_CSP_CONTAINERS", pki.Dir);
+                Assert.True(new VipNetProviderInstallation().CheckInstallation("3.0"));
+                Assert.False(new VipNetProviderInstallation().CheckInstallation("5.0"));
+                Assert.Equal(new[] { "first", "second" }, new VipNetNativeCryptoServiceProvider(false).GetContainers());
+            }
         }
     }
 }

@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Serves the e-document web application (examples/web, or a copy of it with bin/ and App_Data/) on 127.0.0.1:PORT
 # through Mono's ASP.NET FastCGI server (Debian's mono-fastcgi-server4) behind nginx, until it is stopped.
-# MONO_IOMAP=all lets Mono open the provider's default key folder, a path written with backslashes.
+# MONO_IOMAP=all lets Mono open the provider's default key folder, a path written with backslashes; LD_LIBRARY_PATH
+# finds the CryptoAPI stand-in (provider "VipNet", built by build-and-test.sh).
 # Usage: serve.sh [application folder] [port]
 set -e
 root=$(cd "${1:-$(dirname "$0")}" && pwd)
@@ -30,6 +31,6 @@ http {
   }
 }
 EOF
-MONO_IOMAP=all fastcgi-mono-server4 /socket=unix:$conf/fastcgi.socket /applications=/:$root/ &
+MONO_IOMAP=all LD_LIBRARY_PATH="$(cd "$(dirname "$0")/../.." && pwd)/stubs/CryptoApi" fastcgi-mono-server4 /socket=unix:$conf/fastcgi.socket /applications=/:$root/ &
 nginx -p "$conf" -e "$conf/error.log" -c "$conf/nginx.conf" &
 wait
