@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using RenreNia;
@@ -8,20 +9,36 @@ namespace Examples
     static partial class Program
     {
         /// <summary>
-        /// weighbridge PORT SERVER_URL KEY FRONT_URL REAR_URL [jpeg|png]: the weighbridge application's
-        /// part: opens the camera window on its own STA thread, makes one request with the weight and
-        /// both images, minimises and restores the window, prints the reply and closes the window.
+        /// weighbridge PORT SERVER_URL KEY FRONT_URL REAR_URL [jpeg|png] [opencv]: the weighbridge
+        /// application's part: makes one request with the weight and both images and prints the reply.
+        /// With opencv 011 takes the images through OpenCV from the two addresses (openCVFlag); otherwise
+        /// from the camera window, which it opens on its own STA thread, minimises, restores and closes.
         /// </summary>
         static void weighbridge(string[] args)
         {
             string port = args[0], server = args[1], key = args[2], front = args[3], rear = args[4];
+            bool openCV = args.Length > 6 && args[6] == "opencv";
             Thread player = new Thread(() => new Initplayer().PlayerInitialize(front, rear));
-            player.SetApartmentState(ApartmentState.STA);
-            player.Start();
-            while (Application.OpenForms["Form1"] == null) Thread.Sleep(100);
+            if (openCV)
+            {
+                // System.Drawing (libgdiplus) before OpenCvSharp: of their two libjpeg copies the one
+                // loaded first serves JPEG, and 011 encodes the images with System.Drawing.
+                new Bitmap(1, 1).Dispose();
+            }
+            else
+            {
+                player.SetApartmentState(ApartmentState.STA);
+                player.Start();
+                while (Application.OpenForms["Form1"] == null) Thread.Sleep(100);
+            }
             string reply = new DMG().MakeDMGRequest(7, "-", "0", 26, port, 9600, 8, server, "WB-01",
                 "{\"requests\":[{\"vehicleNo\":\"KA01AB1234\"", true, true, true, false, front, rear, key,
-                args.Length > 5 ? args[5] : "jpeg", false);
+                args.Length > 5 ? args[5] : "jpeg", openCV);
+            if (openCV)
+            {
+                Console.WriteLine(reply);
+                return;
+            }
             Console.WriteLine("minimised: " + new MinPlayer().MinimizePlayer() + ", restored: " + new ResPlayer().RestorePlayer());
             Console.WriteLine(reply);
             Form window = Application.OpenForms["Form1"];

@@ -13,7 +13,7 @@ namespace Tests
     /// <summary>
     /// Starts and stops the weighbridge stand-ins of stubs/WeighbridgeDevices: the server on this
     /// machine's 127.0.0.1, scales on pseudo-terminals, and (through weighbridge.sh) the cameras in
-    /// network namespaces of this run's own.
+    /// network namespaces of this run's own, with their recordings in /192.168.78.2/.
     /// </summary>
     public sealed class WeighbridgeStandIns : IDisposable
     {
@@ -29,6 +29,7 @@ namespace Tests
 
         public string ServerUrl => "http://127.0.0.1:" + ServerPort + "/";
         public string Camera(string side) => "http://" + Net + ".2:8080/" + side;
+        public string Recording(string side) => "file://" + Net + ".2/" + side + ".mjpeg";
 
         public WeighbridgeStandIns()
         {

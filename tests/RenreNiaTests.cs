@@ -112,5 +112,19 @@ namespace Tests
             Assert.EndsWith(" 800x600", (string)reply["rearImage"]);
             Assert.Contains("minimised: True, restored: True", output);
         }
+
+        [Fact]
+        public void OpenCvTakesBothImagesFromTheCameraRecordings()
+        {
+            standIns.StartNetwork();
+            // libgdiplus before OpenCvSharp, as the example loads them: the first of their libjpeg copies serves JPEG.
+            new System.Drawing.Bitmap(1, 1).Dispose();
+            string reply = new DMG().MakeDMGRequest(7, "-", "0", 26, standIns.Scale("ST,+00123kg"), 9600, 8, standIns.ServerUrl, "WB-3", Bulk, true, true, true, false,
+                standIns.Recording("front"), standIns.Recording("rear"), WeighbridgeStandIns.Key, "jpeg", true);
+            JObject json = JObject.Parse(reply);
+            Assert.Equal("0.123", (string)json["weight"]);
+            Assert.Equal("jpeg 640x480", (string)json["frontImage"]);
+            Assert.Equal("jpeg 800x600", (string)json["rearImage"]);
+        }
     }
 }

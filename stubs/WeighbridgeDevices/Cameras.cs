@@ -1,6 +1,8 @@
 // Stand-in for the weighbridge's two IP cameras: an HTTP server that sends an endless MJPEG stream
 // (multipart/x-mixed-replace) of frames it draws. /front gives 640x480 light frames, /rear 800x600
-// dark ones, so the two can be told apart.
+// dark ones, so the two can be told apart. It also leaves recordings of both streams on a LAN share:
+// the same frames, JPEG after JPEG, as front.mjpeg and rear.mjpeg in the folder /<address>/ (the
+// share file://<address>/front.mjpeg), which OpenCV's VideoCapture reads.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -19,9 +21,12 @@ namespace WeighbridgeDevices
 
         public static void Run(IPAddress address, int port)
         {
+            string share = Directory.CreateDirectory("/" + address).FullName;
+            Record(Path.Combine(share, "front.mjpeg"), true);
+            Record(Path.Combine(share, "rear.mjpeg"), false);
             TcpListener listener = new TcpListener(address, port);
             listener.Start();
-            Console.WriteLine("cameras on http://" + address + ":" + port + "/front and /rear");
+            Console.WriteLine("cameras on http://" + address + ":" + port + "/front and /rear, recordings in " + share);
             while (true)
             {
                 TcpClient client = listener.AcceptTcpClient();
@@ -62,6 +67,18 @@ namespace WeighbridgeDevices
                 catch (IOException)
                 {
                     // The viewer went away.
+                }
+            }
+        }
+
+        private static void Record(string path, bool front)
+        {
+            using (FileStream recording = File.Create(path))
+            {
+                for (int number = 0; number < 10; number++)
+                {
+                    byte[] jpeg = Draw(front, number);
+                    recording.Write(jpeg, 0, jpeg.Length);
                 }
             }
         }

@@ -1,5 +1,6 @@
 // Stand-ins for the weighbridge's outside pieces, one per command:
-//   cameras <address> <port>           two MJPEG cameras over HTTP (/front and /rear), frames drawn here
+//   cameras <address> <port>           two MJPEG cameras over HTTP (/front and /rear), frames drawn here,
+//                                      and their recordings front.mjpeg and rear.mjpeg in /<address>/
 //   server <address> <port> <key>      the weighbridge server: decodes encData with the shared key,
 //                                      checks the JSON and answers with an encoded reply
 // Each runs until killed. The scale stand-in is scale.py beside this file.

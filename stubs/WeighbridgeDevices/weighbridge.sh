@@ -2,9 +2,10 @@
 # Starts or stops the weighbridge stand-ins (run as root):
 #   weighbridge.sh start | stop
 # start makes two network namespaces joined by a veth pair: $RN_NS-cam (the cameras at
-# $RN_NET.2:8080, /front and /rear) and $RN_NS-host ($RN_NET.1, where the weighbridge application
-# runs, with the weighbridge server on its 127.0.0.1:$RN_SERVER_PORT), and a scale on the
-# pseudo-terminal linked as $RN_SCALE that sends $RN_FRAME. Nothing listens outside these.
+# $RN_NET.2:8080, /front and /rear, which leave their recordings in /$RN_NET.2/, removed by stop)
+# and $RN_NS-host ($RN_NET.1, where the weighbridge application runs, with the weighbridge server on
+# its 127.0.0.1:$RN_SERVER_PORT), and a scale on the pseudo-terminal linked as $RN_SCALE that sends
+# $RN_FRAME. Nothing listens outside these.
 set -e
 cd "$(dirname "$0")"
 NS=${RN_NS:-renrenia}
@@ -47,6 +48,8 @@ stop)
   done
   ip netns del "$NS-host" 2>/dev/null || true
   ip netns del "$NS-cam" 2>/dev/null || true
+  rm -f "/$NET.2/front.mjpeg" "/$NET.2/rear.mjpeg"
+  rmdir "/$NET.2" 2>/dev/null || true
   ;;
 *)
   echo "usage: $0 start|stop" >&2
