@@ -75,13 +75,7 @@ namespace Tests
             {
                 var certificate = pki.Issue("signer");
                 var provider = OpenSsl(pki, "signer");
-                var signed = provider.SignXml(Xml);
-                Assert.True(provider.VerifyXml(signed));
-                Assert.False(provider.VerifyXml(signed.Replace("<b>1</b>", "<b>2</b>")));
-                var signature = provider.SignData("text");
-                Assert.True(provider.VerifyData(signature, "text", certificate));
-                Assert.False(provider.VerifyData(signature, "text2", certificate));
-                Assert.Equal(certificate, provider.ExportDefaultCertificate());
+                var signed = CryptoProvidersTests.SignsAndVerifies(provider, certificate);
                 Assert.True(provider.CheckPassword(CryptoCoreTestPki.Pin));
                 Assert.False(provider.CheckPassword("wrong"));
                 Assert.Equal(CertificationChainValidationResult.CertificateIsNotVerified, provider.VerifyCertificate(certificate, DateTime.Now).ErrorCode);

@@ -33,7 +33,7 @@ namespace Tests
         };
 
         /// <summary>Signs the XML and a text, verifies both and their changed forms; returns the signed XML.</summary>
-        private static string SignsAndVerifies(ICryptoProvider provider, X509Certificate2 certificate)
+        internal static string SignsAndVerifies(ICryptoProvider provider, X509Certificate2 certificate)
         {
             var signed = provider.SignXml(Xml);
             Assert.True(provider.VerifyXml(signed));
@@ -138,10 +138,7 @@ namespace Tests
                 var provider = new CryptoProvider().Init(parameters);
                 var signature = Convert.FromBase64String(provider.SignData("text"));
                 Assert.True(certificate.GetRSAPublicKey().VerifyData(Encoding.UTF8.GetBytes("text"), signature, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
-                var signed = provider.SignXml(Xml);
-                Assert.True(provider.VerifyXml(signed));
-                Assert.False(provider.VerifyXml(signed.Replace("<b>1</b>", "<b>2</b>")));
-                Assert.Equal(certificate, provider.ExportDefaultCertificate());
+                SignsAndVerifies(provider, certificate);
 
                 parameters.DefaultPIN = "wrong";
                 Assert.Contains("wrong PIN", Assert.Throws<CryptographicException>(() => new CryptoProvider().Init(parameters).SignData("text")).Message);
