@@ -74,14 +74,20 @@ namespace Tests
             using (var pki = new CryptoCoreTestPki())
             {
                 var certificate = pki.Issue("signer");
+                var expired = pki.Issue("expired", notBefore: DateTime.UtcNow.AddDays(-20), notAfter: DateTime.UtcNow.AddDays(-10));
+                var revoked = pki.Issue("revoked");
+                pki.CrlData = pki.Crl(revoked);
                 var provider = OpenSsl(pki, "signer");
                 var signed = CryptoProvidersTests.SignsAndVerifies(provider, certificate);
+                Assert.False(provider.VerifyXml(CryptoProvidersTests.SignedWithOwnKey()));
                 Assert.True(provider.CheckPassword(CryptoCoreTestPki.Pin));
                 Assert.False(provider.CheckPassword("wrong"));
                 Assert.Equal(CertificationChainValidationResult.CertificateIsNotVerified, provider.VerifyCertificate(certificate, DateTime.Now).ErrorCode);
                 using (pki.TrustCa())
                 {
                     Assert.True(provider.VerifyCertificate(certificate, DateTime.Now).CertificateValid);
+                    Assert.False(provider.VerifyCertificate(expired, DateTime.Now).CertificateValid);
+                    Assert.Equal(MessageCodesRepository.CertificateRevocated, provider.VerifyCertificate(revoked, DateTime.Now).ErrorCode);
                 }
 
                 using (var tool = new OpenSSLTestPki())

@@ -3,7 +3,9 @@ using System.ComponentModel;
 using System.IO;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.Security.Cryptography.Xml;
 using System.Text;
+using System.Xml;
 using com.aldalin.brasalor.Commons.Validation.Exceptions;
 using com.aldalin.brasalor.CryptoCore.Core;
 using com.aldalin.brasalor.CryptoCore.EDocument.Checker;
@@ -45,6 +47,22 @@ namespace Tests
             return signed;
         }
 
+        /// <summary>The XML signed by a new key of its own that only its KeyInfo holds (no certificate).</summary>
+        internal static string SignedWithOwnKey()
+        {
+            var document = new XmlDocument();
+            document.LoadXml(Xml);
+            var key = RSA.Create();
+            var signedXml = new SignedXml(document) { SigningKey = key, KeyInfo = new KeyInfo() };
+            signedXml.KeyInfo.AddClause(new RSAKeyValue(key));
+            var reference = new Reference { Uri = "" };
+            reference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
+            signedXml.AddReference(reference);
+            signedXml.ComputeSignature();
+            document.DocumentElement.AppendChild(document.ImportNode(signedXml.GetXml(), true));
+            return document.OuterXml;
+        }
+
         /// <summary>Provider "VipNet" as a web application sets it up, on the containers of the PKI's folder.</summary>
         private static ICryptoProvider VipNet(CryptoCoreTestPki pki, string pin = CryptoCoreTestPki.Pin)
         {
@@ -61,6 +79,7 @@ namespace Tests
                 var certificate = pki.Issue("signer");
                 var provider = VipNet(pki);
                 var signed = SignsAndVerifies(provider, certificate);
+                Assert.False(provider.VerifyXml(SignedWithOwnKey()));
                 Assert.Contains("Algorithm=\"http://www.w3.org/2001/04/xmldsig-more#gostr34102001-gostr3411\"", signed);
                 Assert.Contains("Algorithm=\"http://www.w3.org/2001/04/xmldsig-more#gostr3411\"", signed);
                 Assert.Equal(unchecked((int)0x8010006B), Assert.Throws<Win32Exception>(() => VipNet(pki, "wrong").SignData("text")).NativeErrorCode);

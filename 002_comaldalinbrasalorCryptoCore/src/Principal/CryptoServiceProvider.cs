@@ -94,9 +94,15 @@ namespace com.aldalin.brasalor.CryptoCore.Principal {
 
 			var signedXml = new SignedXml(xmlDocument);
 			var nodeList = xmlDocument.GetElementsByTagName("Signature", "http://www.w3.org/2000/09/xmldsig#");
+			if (nodeList.Count == 0) {
+				return false;
+			}
+
 			signedXml.LoadXml((XmlElement) nodeList[0]);
 
-			return signedXml.CheckSignature();
+			// Only the signer's certificate, the one that callers then check, may verify the signature.
+			var certificate = sourceXml.GetCertificate();
+			return certificate != null && signedXml.CheckSignature(certificate, true);
 		}
 
 		public virtual bool IsInstalled() {
@@ -115,7 +121,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal {
 			var chain = new X509Chain {
 				ChainPolicy = {
 					RevocationMode = X509RevocationMode.NoCheck, 
-					VerificationFlags = X509VerificationFlags.IgnoreNotTimeValid, 
+					VerificationFlags = X509VerificationFlags.NoFlag, 
 					VerificationTime = dateTimeContext
 				}
 			};
@@ -129,6 +135,8 @@ namespace com.aldalin.brasalor.CryptoCore.Principal {
 
 			return statuses.Contains(X509ChainStatusFlags.NotSignatureValid) ? 
 				new CertificateValidationResult(CertificationChainValidationResult.UnreliableSignature) : 
+				new RevocationHelper(certificate).CheckCertificateRevocation() == X509ChainStatusFlags.Revoked ?
+				new CertificateValidationResult(MessageCodesRepository.CertificateRevocated) :
 				new CertificateValidationResult();
 		}
 

@@ -273,7 +273,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal {
 
             try {
                 var pbData = new byte[1000];
-                var pcbDataLength = 1024;
+                var pcbDataLength = pbData.Length;
 
                 var dwFlags = 1;
 
@@ -434,11 +434,12 @@ namespace com.aldalin.brasalor.CryptoCore.Principal {
                 throw new Win32Exception("Произошла ошибка при получении контекста открытого ключа");
             }
 
-            var hProv = GetProviderContext(providerName, providerType, null, null,
-                CryptoApi.CRYPT_VERIFYCONTEXT, useMachineKeyStore);
+            var hProv = IntPtr.Zero;
             var hKey = IntPtr.Zero;
 
             try {
+                hProv = GetProviderContext(providerName, providerType, null, null,
+                    CryptoApi.CRYPT_VERIFYCONTEXT, useMachineKeyStore);
                 var certContext = (CERT_CONTEXT) Marshal.PtrToStructure(pCertContext, typeof(CERT_CONTEXT));
                 var certInfo = (CERT_INFO) Marshal.PtrToStructure(certContext.pCertInfo, typeof(CERT_INFO));
 
@@ -511,6 +512,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal {
                     var lastError = new Win32Exception();
                     if (lastError.NativeErrorCode == NTE_KEYSET_NOT_DEF)
                         return false;
+                    throw lastError;
                 }
             }
             finally {
@@ -566,7 +568,9 @@ namespace com.aldalin.brasalor.CryptoCore.Principal {
 
                 if (!CryptoApi.CryptSetProvParam(hProv, PP_SIGNATURE_PIN,
                     Encoding.ASCII.GetBytes(keyContainerPassword), 0)) {
-                    throw new Win32Exception("Произошла ошибка установки параметров криптопровайдера");
+                    var error = new Win32Exception("Произошла ошибка установки параметров криптопровайдера");
+                    ReleaseProviderContext(hProv);
+                    throw error;
                 }
             }
 

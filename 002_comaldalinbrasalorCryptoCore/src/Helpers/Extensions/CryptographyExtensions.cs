@@ -189,7 +189,7 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers.Extensions
         /// <returns>Массив URL-ссылок или пустой массив, если нет данных.</returns>
         public static string[] GetCrlDistributionPoints(this Org.BouncyCastle.X509.X509Certificate source)
         {
-            Org.BouncyCastle.Asn1.X509.X509Extension extension = source.CertificateStructure.TbsCertificate.Extensions.GetExtension(X509Extensions.CrlDistributionPoints);
+            Org.BouncyCastle.Asn1.X509.X509Extension extension = source.CertificateStructure.TbsCertificate.Extensions?.GetExtension(X509Extensions.CrlDistributionPoints);
 
             if (extension == null)
             {

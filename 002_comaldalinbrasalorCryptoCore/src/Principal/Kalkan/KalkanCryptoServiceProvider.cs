@@ -53,11 +53,16 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.Kalkan
         {
             this.xmlClass.initXML();
 
-            var data = this.xmlClass.signXMLbytes(sourceXml.GetBytes(Encoding.UTF8), this.DefaultCertificatePath, this.Parameters.DefaultPIN, "");
+            try
+            {
+                var data = this.xmlClass.signXMLbytes(sourceXml.GetBytes(Encoding.UTF8), this.DefaultCertificatePath, this.Parameters.DefaultPIN, "");
 
-            this.xmlClass.freeXML();
-
-            return data.GetString(Encoding.UTF8);
+                return data.GetString(Encoding.UTF8);
+            }
+            finally
+            {
+                this.xmlClass.freeXML();
+            }
         }
 
         public string SignXml(string sourceXml, X509Certificate2 certificate) =>
@@ -80,12 +85,17 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.Kalkan
         {
             this.xmlClass.initXML();
 
-            var result = this.xmlClass.verifyXMLbytes(sourceXml.GetBytes(Encoding.UTF8),
-                RootCertificateHelper.GetPaths(this.Parameters.CAStorePath));
+            try
+            {
+                var result = this.xmlClass.verifyXMLbytes(sourceXml.GetBytes(Encoding.UTF8),
+                    RootCertificateHelper.GetPaths(this.Parameters.CAStorePath));
 
-            this.xmlClass.freeXML();
-
-            return result == 1;
+                return result == 1;
+            }
+            finally
+            {
+                this.xmlClass.freeXML();
+            }
         }
 
         public bool VerifyData(string signature, string sourceData, X509Certificate2 certificate)

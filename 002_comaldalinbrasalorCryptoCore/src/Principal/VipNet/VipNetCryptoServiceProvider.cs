@@ -6,6 +6,7 @@ using System.Text;
 using System.Xml;
 using com.aldalin.brasalor.Commons.Helpers.CommonObjects;
 using com.aldalin.brasalor.Commons.Helpers.Objects;
+using com.aldalin.brasalor.CryptoCore.Helpers.Extensions;
 using com.aldalin.brasalor.CryptoCore.Principal.Parameters.Extensions;
 using com.aldalin.brasalor.CryptoCore.Principal.VipNet.Xml;
 using com.aldalin.brasalor.Commons.Helpers;
@@ -55,17 +56,19 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.VipNet
             return new VipNetCryptoParametersValidator();
         }
         /// <summary>
-        /// Checks only the first ds:Signature element in the document, and it uses the key found
-        /// inside the signature itself. With no Signature element the cast gets null and LoadXml
-        /// throws.
+        /// Checks only the first ds:Signature element in the document, with the key of the signer's
+        /// certificate (the document's first ds:X509Certificate, the one that callers then check).
+        /// With no Signature element or no certificate the document does not verify.
         /// </summary>
         public override bool VerifyXml(string sourceXml)
         {
             var doc = sourceXml.ToXmlDocument();
             var signedXml = new VipNetSignedXml(doc, this.Parameters.UseMachineKeyStore());
             var nodeList = doc.GetElementsByTagName("Signature", "http://www.w3.org/2000/09/xmldsig#");
+            if (nodeList.Count == 0) return false;
             signedXml.LoadXml((XmlElement)nodeList[0]);
-            return signedXml.CheckSignature();
+            var certificate = sourceXml.GetCertificate();
+            return certificate != null && signedXml.CheckSignature(new VipNetAsymmetricAlgorithmKey(certificate, this.Parameters.UseMachineKeyStore()));
         }
 
         /// <summary>

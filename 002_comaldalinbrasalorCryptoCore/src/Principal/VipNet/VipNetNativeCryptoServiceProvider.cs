@@ -39,6 +39,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.VipNet
 
         public override bool VerifyData(byte[] sourceData, byte[] signature, byte[] publicKeyCertificate)
         {
+            signature = (byte[])signature.Clone();
             Array.Reverse(signature);
             return base.VerifyData(sourceData, signature, publicKeyCertificate);
         }
