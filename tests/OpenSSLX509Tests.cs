@@ -53,6 +53,45 @@ namespace Tests
             }
         }
 
+        private static byte[] AttachedDer(X509Certificate signer)
+        {
+            using (var signed = CMS_ContentInfo.Sign(signer, new BIO(Data), true))
+            using (var der = signed.ToDER())
+            {
+                return der.ReadBytes((int)der.NumberWritten).Array;
+            }
+        }
+
+        [Fact]
+        public void DamagedSignatureValueDoesNotVerify()
+        {
+            using (var pki = new OpenSSLTestPki())
+            using (var signer = Signer(pki))
+            {
+                var der = AttachedDer(signer);
+                der[der.Length - 1] ^= 1; // the DER ends with the signer's signature value
+                using (var cms = CMS_ContentInfo.FromDER(new BIO(der)))
+                {
+                    Assert.False(cms.VerifySign(null));
+                }
+            }
+        }
+
+        [Fact]
+        public void DamagedContentIsNotExtracted()
+        {
+            using (var pki = new OpenSSLTestPki())
+            using (var signer = Signer(pki))
+            {
+                var der = AttachedDer(signer);
+                der[Enumerable.Range(0, der.Length).First(i => der.Skip(i).Take(Data.Length).SequenceEqual(Data))] ^= 1;
+                using (var cms = CMS_ContentInfo.FromDER(new BIO(der)))
+                {
+                    Assert.Throws<OpenSslException>(() => cms.ExtractData());
+                }
+            }
+        }
+
         [Fact]
         public void DamagedDerIsRefused()
         {

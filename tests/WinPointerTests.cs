@@ -73,6 +73,24 @@ namespace Tests
             }
         }
 
+        /// <summary>A .NET reader whose every call fails.</summary>
+        private sealed class FailingReader : IWinPointerReader
+        {
+            public void PointerXYEvent(int deviceType, int pointerID, int eventType, bool inverted, int x, int y, int pressure) => throw new InvalidOperationException("xy");
+            public void PointerButtonEvent(int deviceType, int pointerID, int eventType, bool inverted, int buttonIndex) => throw new InvalidOperationException("button");
+            public void PointerEvent(int deviceType, int pointerID, int eventType, bool inverted) => throw new InvalidOperationException("pointer");
+        }
+
+        [Fact]
+        public void ExceptionsOfADotNetReaderComeBackToJavaAsPendingExceptions()
+        {
+            var reader = (JniLocalHandle)Jvm.NewObject("cswinpointer.IWinPointerReader");
+            Convertor.InitProxy(Jvm.Env, reader, new FailingReader());
+            Assert.Equal("xy", Assert.Throws<JavaThrowable>(() => Jvm.Call(reader, "PointerXYEvent", "(IIIZIII)V", 1, 1, 1, false, 10, 20, 300)).InnerException.Message);
+            Assert.Equal("button", Assert.Throws<JavaThrowable>(() => Jvm.Call(reader, "PointerButtonEvent", "(IIIZI)V", 1, 1, 7, false, 0)).InnerException.Message);
+            Assert.Equal("pointer", Assert.Throws<JavaThrowable>(() => Jvm.Call(reader, "PointerEvent", "(IIIZ)V", 1, 1, 3, false)).InnerException.Message);
+        }
+
         [Fact]
         public void ExceptionsInNativeCallsComeBackToJavaAsPendingExceptions()
         {

@@ -69,7 +69,7 @@ namespace OpenSSL.X509
         public OpenSSL.Core.Stack<X509Certificate> getCertificates()
         {
             IntPtr certs = Native.CMS_get1_certs(ptr);
-            OpenSSL.Core.Stack<X509Certificate> _stack = new OpenSSL.Core.Stack<X509Certificate>(certs, false);
+            OpenSSL.Core.Stack<X509Certificate> _stack = new OpenSSL.Core.Stack<X509Certificate>(certs, true);
             return _stack;
         }
 
@@ -90,7 +90,7 @@ namespace OpenSSL.X509
                 outContent = IntPtr.Zero;
             }
 
-            ok = ((Native.CMS_verify(ptr, certificates, store, outContent, IntPtr.Zero, 0x8 | 0x20))) == 1;
+            ok = ((Native.CMS_verify(ptr, certificates, store, outContent, IntPtr.Zero, 0x20))) == 1;
 
             return ok;
         }
@@ -106,7 +106,7 @@ namespace OpenSSL.X509
                 IntPtr outContent = IntPtr.Zero;
                 BIO buf = OpenSSL.Core.BIO.MemoryBuffer();
 
-                int result = Native.CMS_verify(ptr, certificates, store, outContent, buf.Handle, 0x8 | 0x20);
+                int result = Native.ExpectSuccess(Native.CMS_verify(ptr, certificates, store, outContent, buf.Handle, 0x8 | 0x20));
 
                 int len = (int)buf.NumberWritten;
 
