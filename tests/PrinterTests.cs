@@ -148,16 +148,16 @@ namespace Tests
                     {
                         case PrinterFont.NORMAL:
                         case PrinterFont.SHTRIH_1:
-                            Assert.Equal(new[] { "1B 21 01", kazakhBytes, "0A" }, rig.Sent());
+                            Assert.Equal(new[] { "1B 21 00", kazakhBytes, "0A" }, rig.Sent());
                             Assert.Equal(new[] { 576, 12, 24 }, size);
                             break;
                         case PrinterFont.TOTAL:
                         case PrinterFont.SHTRIH_2:
-                            Assert.Equal(new[] { "1B 21 31", kazakhBytes, "0A", "1B 21 01" }, rig.Sent());
+                            Assert.Equal(new[] { "1B 21 30", kazakhBytes, "0A", "1B 21 00" }, rig.Sent());
                             Assert.Equal(new[] { 576, 24, 48 }, size);
                             break;
                         default:
-                            Assert.Equal(new[] { "1B 21 21", kazakhBytes, "0A", "1B 21 01" }, rig.Sent());
+                            Assert.Equal(new[] { "1B 21 20", kazakhBytes, "0A", "1B 21 00" }, rig.Sent());
                             Assert.Equal(new[] { 576, 24, 24 }, size);
                             break;
                     }
@@ -175,7 +175,8 @@ namespace Tests
                 rig.Adapter.FeedNDotRows(7);
                 rig.Adapter.PerformKnifeCut(PrinterCutMode.PartialCutSafe);
                 rig.Adapter.PerformSafeKnifeCut(PrinterCutMode.PartialCutFast);
-                Assert.Equal(new[] { "1B 4A 18", "1B 4A 07", "1B 4A 32", "1B 6D", "1B 4A 32", "1B 6D" }, rig.Sent());
+                new PosiflexPP6900DeviceDriver(rig.Protocol).PrintAndFeedNLines(3);
+                Assert.Equal(new[] { "1B 4A 18", "1B 4A 07", "1B 4A 32", "1B 6D", "1B 4A 32", "1B 6D", "1B 64 03" }, rig.Sent());
 
                 Assert.Throws<NotSupportedException>(() => rig.Adapter.PerformKnifeCut(PrinterCutMode.FullCutSafe));
                 Assert.Throws<NotSupportedException>(() => rig.Adapter.PerformSafeKnifeCut(PrinterCutMode.FullCutFast));

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
@@ -24,9 +26,9 @@ namespace Tests
             this.standIns = standIns;
         }
 
-        private string Weigh(string port, int schema = 7, string del2 = "0", int del3 = 26, bool confirm = true, string input = Bulk, bool providerId = false)
+        private string Weigh(string port, int schema = 7, string del2 = "0", int del3 = 26, bool confirm = true, string input = Bulk, bool providerId = false, DMG dmg = null)
         {
-            return new DMG().MakeDMGRequest(schema, "-", del2, del3, port, 9600, 8, standIns.ServerUrl, "WB-3", input, confirm, true, false, providerId, "", "", WeighbridgeStandIns.Key, "jpeg", false);
+            return (dmg ?? new DMG()).MakeDMGRequest(schema, "-", del2, del3, port, 9600, 8, standIns.ServerUrl, "WB-3", input, confirm, true, false, providerId, "", "", WeighbridgeStandIns.Key, "jpeg", false);
         }
 
         [Theory]
@@ -51,6 +53,22 @@ namespace Tests
         {
             string reply = Weigh(standIns.Scale(frames), schema, del2, frames.Sum(f => f.Length + 2) * 2);
             Assert.Equal(weight, (string)JObject.Parse(reply)["weight"]);
+        }
+
+        [Fact]
+        public void ASecondRequestOnTheSameInstanceReadsTheScaleAgain()
+        {
+            DMG dmg = new DMG();
+            Assert.Equal("0.123", (string)JObject.Parse(Weigh(standIns.Scale("ST,+00123kg"), dmg: dmg))["weight"]);
+            Assert.Equal("0.456", (string)JObject.Parse(Weigh(standIns.Scale("ST,+00456kg"), dmg: dmg))["weight"]);
+        }
+
+        [Fact]
+        public void ASilentScaleTimesOutAndThePortIsClosed()
+        {
+            DMG dmg = new DMG();
+            Assert.Throws<TimeoutException>(() => Weigh(standIns.Scale(), dmg: dmg));
+            Assert.False(((SerialPort)typeof(DMG).GetField("serialDataIn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dmg)).IsOpen);
         }
 
         [Fact]
@@ -125,6 +143,9 @@ namespace Tests
             Assert.Equal("0.123", (string)json["weight"]);
             Assert.Equal("jpeg 640x480", (string)json["frontImage"]);
             Assert.Equal("jpeg 800x600", (string)json["rearImage"]);
+            // A recording that is not there gives no image: refused before the server.
+            Assert.Equal("{\"Status\" :501,\"ERROR\":\"IMAGES NOT PROPER\"}", new DMG().MakeDMGRequest(7, "-", "0", 26, standIns.Scale("ST,+00123kg"), 9600, 8, standIns.ServerUrl, "WB-3", Bulk,
+                true, true, true, false, standIns.Recording("front"), standIns.Recording("none"), WeighbridgeStandIns.Key, "jpeg", true));
         }
     }
 }

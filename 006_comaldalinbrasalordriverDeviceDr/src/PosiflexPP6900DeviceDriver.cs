@@ -48,7 +48,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
         /// </summary>
         public void PrintAndFeedNLines(byte n)
         {
-            ProtocolImplementation.SendCommand(0x14, n);
+            ProtocolImplementation.SendCommand(0x1B, 0x64, n);
         }
 
         /// <summary>
@@ -79,10 +79,10 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
                                      bool doubleHigh = false, bool doubleWide = false, bool underlined = false)
         {
             // Bit i of the array becomes bit i of the mode byte, so the order of the eight entries
-            // must match D0..D7. Font A sets D0, and every other font leaves it clear.
+            // must match D0..D7. Font B sets D0, and font A leaves it clear.
             var bitMask = new BitArray(new[]
                 {
-                    characterFont == PosiflexPP6900Font.A, // D0 - выбор хар-ых шрифтов А(1) или В(0)
+                    characterFont == PosiflexPP6900Font.B, // D0 - выбор хар-ых шрифтов А(0) или В(1)
                     false, // D1
                     false, // D2
                     emphasized, // D3 - выделенная печать включена/выключена
@@ -92,7 +92,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
                     underlined // D7 - подчеркивание включено/ выключено
                 });
 
-            // ToByte is expected to pack the eight flags into one byte. For example, font A with
+            // ToByte is expected to pack the eight flags into one byte. For example, font B with
             // emphasis and underline gives bits 0, 3 and 7, which is 0x89.
             var commandCode = bitMask.ToByte();
 
@@ -483,9 +483,9 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
             if (response == null)
                 return null;
 
-            // The offline reply also fixes bit 5 to off. Bits 2, 3 and 6 are then read as cover,
-            // feed button and error.
-            AssertBitMask(response, false, true, null, null, true, false, null, false);
+            // Bit 5 (printing stopped by paper end) is left unchecked. Bits 2, 3 and 6 are then read
+            // as cover, feed button and error.
+            AssertBitMask(response, false, true, null, null, true, null, null, false);
 
             return new PosiflexPP6900RealTimeOfflineStatus
             {

@@ -18,6 +18,8 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
 
         protected DataCache<SerialPort> SerialPortCache { get; set; }
 
+        private SerialPort openedSerialPort;
+
         protected SerialPort SerialPort
         {
             get
@@ -31,7 +33,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
             this.Configuration = configuration;
             // The port is created and opened on first access through the cache. An open failure
             // surfaces on the first command sent.
-            this.SerialPortCache = new DataCache<SerialPort>(this.InializeSerialPort);
+            this.SerialPortCache = new DataCache<SerialPort>(() => this.openedSerialPort = this.InializeSerialPort());
         }
 
         protected virtual SerialPort InializeSerialPort()
@@ -89,7 +91,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
 
         public virtual void Dispose()
         {
-            SerialPort.Dispose();
+            openedSerialPort?.Dispose();
         }
     }
 }

@@ -160,18 +160,26 @@ namespace RenreNia
                 }
                 if (serialDataIn != null) { serialDataIn.Dispose(); }
                 // Each Read waits up to 20 s. On timeout SerialPort throws TimeoutException, which
-                // is not caught in this method.
+                // is not caught in this method; the port is closed on the way out.
                 serialDataIn.ReadTimeout = 20000;
                 serialDataIn.Open();
                 // Up to 100 passes, 200 ms apart, until MakeCalc sets found. MakeCalc sets it
-                // whenever it runs, so one complete buffer ends the loop.
-                while (!found && serialRetry<100)
+                // whenever it runs, so one complete buffer ends the loop. Each request reads anew.
+                found = false;
+                serialRetry = 0;
+                try
                 {
-                    weightValue = SerialPortReceivedEventHandler(ComName);
-                    System.Threading.Thread.Sleep(200);
-                    serialRetry++;
+                    while (!found && serialRetry<100)
+                    {
+                        weightValue = SerialPortReceivedEventHandler(ComName);
+                        System.Threading.Thread.Sleep(200);
+                        serialRetry++;
+                    }
                 }
-                serialDataIn.Close();
+                finally
+                {
+                    serialDataIn.Close();
+                }
                 try
                 {
                     // The scale reading is divided by 1000, so "12340" becomes 12.34.
@@ -217,7 +225,7 @@ namespace RenreNia
             if (IncludeCameraImages)
             {
                 // Rejected locally with status 501, without contacting the server.
-                if (imageFront == "NULL" || imageRear == "NULL")
+                if (imageFront == "NULL" || imageRear == "NULL" || imageFront == "IMAGES NOT CAPTURED" || imageRear == "IMAGES NOT CAPTURED")
                 {
                     return "{\"Status\" :501,\"ERROR\":\"IMAGES NOT PROPER\"}";
                 }
@@ -453,23 +461,24 @@ namespace RenreNia
                 {
                     // The OpenCV path opens its own connection to the stream, independent of the
                     // window's players.
-                    OpenCvSharp.Mat bitmapFrame = new OpenCvSharp.Mat();
-                    VideoCapture stream = new VideoCapture();
-                    stream.Open(rtsp1);
-                    k = 0;
-                    if (stream.IsOpened())
+                    using (OpenCvSharp.Mat bitmapFrame = new OpenCvSharp.Mat())
+                    using (VideoCapture stream = new VideoCapture())
                     {
-                        // Up to 100 reads, 100 ms apart, until a frame is non-empty.
-                        while (bitmapFrame.Empty() && k < 100)
+                        stream.Open(rtsp1);
+                        k = 0;
+                        if (stream.IsOpened())
                         {
-                            stream.Read(bitmapFrame);
-                            Thread.Sleep(100);
-                            Console.WriteLine("k = " + k);
-                            k++;
+                            // Up to 100 reads, 100 ms apart, until a frame is non-empty.
+                            while (bitmapFrame.Empty() && k < 100)
+                            {
+                                stream.Read(bitmapFrame);
+                                Thread.Sleep(100);
+                                Console.WriteLine("k = " + k);
+                                k++;
+                            }
+                            currentFrame = BitmapConverter.ToBitmap(bitmapFrame);
                         }
-                        currentFrame = BitmapConverter.ToBitmap(bitmapFrame);
                     }
-                    stream.Dispose();
                 }
                 else
                 {
@@ -524,16 +533,21 @@ namespace RenreNia
         }
 
         /// <summary>
-        /// Greys the image, encodes it, and tries up to five re-encodes to bring it into 100–500
-        /// KB. Returns base64 whatever the final size.
+        /// Greys the image, encodes it, and for JPEG tries up to five re-encodes at other qualities
+        /// to bring it into 100–500 KB (PNG is kept as encoded). Returns base64 whatever the final
+        /// size.
         /// </summary>
         private string conversion(Bitmap inputBitmap, ImageFormat format)
         {
             long lowerImageKBLimit = 100;
             long maxImageKBLimit = 500;
-            inputBitmap = changeBlackAndWhite(inputBitmap);
+            using (Bitmap capturedBitmap = inputBitmap)
+            {
+                inputBitmap = changeBlackAndWhite(capturedBitmap);
+            }
             MemoryStream Mstream = new MemoryStream();
             inputBitmap.Save(Mstream, format);
+            inputBitmap.Dispose();
             // Integer division truncates, so 102,399 bytes counts as 99 KB.
             long actualImageKB = (Mstream.Length / 1024);
             int k = 0;
@@ -543,7 +557,7 @@ namespace RenreNia
                 Convert.ToBase64String(Mstream.ToArray());
                 return Convert.ToBase64String(Mstream.ToArray());
             }
-            while ((actualImageKB < lowerImageKBLimit || actualImageKB > maxImageKBLimit) && k < 5)
+            while ((actualImageKB < lowerImageKBLimit || actualImageKB > maxImageKBLimit) && k < 5 && format.Equals(ImageFormat.Jpeg))
             {
                 k = k + 1;
                 if (actualImageKB < lowerImageKBLimit)
@@ -667,6 +681,7 @@ namespace RenreNia
             attributes.SetColorMatrix(colorMatrix);
             g.DrawImage(sourceImage, new Rectangle(0, 0, sourceImage.Width, sourceImage.Height), 0, 0, sourceImage.Width, sourceImage.Height, GraphicsUnit.Pixel, attributes);
             g.Dispose();
+            attributes.Dispose();
             return newBitmap;
         }
 

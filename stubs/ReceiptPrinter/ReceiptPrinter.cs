@@ -79,7 +79,7 @@ namespace Stubs
             switch (n)
             {
                 case 1: value = (DrawerSignalHigh ? 0x04 : 0) | (CoverOpen || PaperOut ? 0x08 : 0); break;
-                case 2: value = (CoverOpen ? 0x04 : 0) | (FeedButtonPressed ? 0x08 : 0) | (CutterError || UnrecoverableError || AutoRecoverableError ? 0x40 : 0); break;
+                case 2: value = (CoverOpen ? 0x04 : 0) | (FeedButtonPressed ? 0x08 : 0) | (PaperOut ? 0x20 : 0) | (CutterError || UnrecoverableError || AutoRecoverableError ? 0x40 : 0); break;
                 case 3: value = (CutterError ? 0x08 : 0) | (UnrecoverableError ? 0x20 : 0) | (AutoRecoverableError ? 0x40 : 0); break;
                 case 4: value = (PaperNearEnd ? 0x0C : 0) | (PaperOut ? 0x60 : 0); break;
                 default: return null;
@@ -105,7 +105,7 @@ namespace Stubs
             }
         }
 
-        private static bool IsCommandStart(byte b) => b == 0x0A || b == 0x10 || b == 0x14 || b == 0x1B || b == 0x1C || b == 0x1D;
+        private static bool IsCommandStart(byte b) => b == 0x0A || b == 0x10 || b == 0x1B || b == 0x1C || b == 0x1D;
 
         private void Parse()
         {
@@ -141,7 +141,7 @@ namespace Stubs
         {
             var b = pending;
             if (b[0] == 0x0A) return 1;
-            if (b[0] == 0x14 || b[0] == 0x1C) return 2;
+            if (b[0] == 0x1C) return 2;
             if (b[0] == 0x10) return 3;
             if (b.Count < 2) return 0;
             if (b[0] == 0x1B) return b[1] == 0x40 || b[1] == 0x6D || b[1] == 0x69 ? 2 : 3;

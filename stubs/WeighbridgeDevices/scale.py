@@ -1,13 +1,13 @@
 #!/usr/bin/env python3
 """Stand-in for the weighbridge's scale: a serial device on a pseudo-terminal.
 
-    scale.py LINK FRAME [FRAME...]
+    scale.py LINK [FRAME...]
 
 Makes a pseudo-terminal, links LINK (for example /dev/ttyS-scale) to it, and while a program has
 the port open keeps sending the frames it was given, one after the other (for example
-"ST,+00123kg"), each followed by CR LF, paced at the baud rate the program set on the port. Runs
-until killed; removes LINK on exit. Mono's SerialPort needs the serial shim
-(stubs/serialshim) to open a pseudo-terminal.
+"ST,+00123kg"), each followed by CR LF, paced at the baud rate the program set on the port; with
+no FRAME it sends nothing, as a scale that stays silent. Runs until killed; removes LINK on exit.
+Mono's SerialPort needs the serial shim (stubs/serialshim) to open a pseudo-terminal.
 """
 import os
 import select
@@ -60,6 +60,8 @@ def main():
             if not was_open:
                 time.sleep(0.2)  # let the program set the port up before the first frame
                 was_open = True
+            if not frames:
+                continue
             # The master's termios calls act on the port the program opened.
             baud = SPEEDS.get(termios.tcgetattr(master)[5], 9600)
             frame = frames[index % len(frames)]
