@@ -7,6 +7,7 @@ using System.Text;
 using com.aldalin.brasalor.Commons.Validation.Exceptions;
 using com.aldalin.brasalor.CryptoCore.AES;
 using com.aldalin.brasalor.CryptoCore.Checking;
+using com.aldalin.brasalor.CryptoCore.EDocument.Factories;
 using com.aldalin.brasalor.CryptoCore.Helpers;
 using com.aldalin.brasalor.CryptoCore.Helpers.Extensions;
 using com.aldalin.brasalor.CryptoCore.License;
@@ -29,6 +30,8 @@ namespace Tests
             Assert.True(parser.GetExecutionLogParsed());
             Assert.Equal(new[] { 20, 50, 0 }, new[] { parser.GetIssuerValid().MessageCode, parser.GetRevocationValid().MessageCode, parser.GetExpirationValid().MessageCode });
             Assert.Equal("WARNING", parser.GetIssuerValid().Status);
+            parser.Parse("build certificates chain - OK\r\nbuild certificates chain for full crl - FAILED\r\n");
+            Assert.Equal(new[] { 0, 51 }, new[] { parser.GetIssuerValid().MessageCode, parser.GetRevocationValid().MessageCode });
         }
 
         [Fact]
@@ -50,6 +53,7 @@ namespace Tests
             }
 
             Assert.Equal("[.pdf]", new ContentTypeProvider().GetForFileName("a/b/report.pdf"));
+            Assert.Equal(new[] { "Test", "Отчёт" }, new[] { "Test.pdf", "Отчёт.pdf" }.Select(name => new EDocumentPrototypeFactory().Create(new byte[0], name).Name));
         }
 
         [Fact]
@@ -69,9 +73,19 @@ namespace Tests
                 Assert.Empty(FileDownloader.DownloadFile(pki.CrlUrl + ".missing"));
                 Assert.Equal(pki.CrlData, FileDownloader.DownloadFile(pki.CrlUrl));
 
-                Assert.Equal(X509ChainStatusFlags.Revoked, new RevocationHelper(revoked).CheckCertificateRevocation());
-                Assert.Equal(X509ChainStatusFlags.NoError, new RevocationHelper(good).CheckCertificateRevocation());
-                Assert.Equal(X509ChainStatusFlags.RevocationStatusUnknown, new RevocationHelper(pki.CaCertificate).CheckCertificateRevocation());
+                Assert.Equal(X509ChainStatusFlags.Revoked, new RevocationHelper(revoked, pki.CaCertificate).CheckCertificateRevocation());
+                Assert.Equal(X509ChainStatusFlags.NoError, new RevocationHelper(good, pki.CaCertificate).CheckCertificateRevocation());
+                Assert.Equal(X509ChainStatusFlags.RevocationStatusUnknown, new RevocationHelper(pki.CaCertificate, pki.CaCertificate).CheckCertificateRevocation());
+                using (var other = new CryptoCoreTestPki { NextUpdate = DateTime.UtcNow.AddMinutes(-1) })
+                {
+                    var stranger = other.Issue("stranger");
+                    other.CrlData = other.Crl(stranger);
+                    new RevocationHelper(stranger, other.CaCertificate).CheckCertificateRevocation();
+                    other.CrlData = null;
+                    Assert.Equal(X509ChainStatusFlags.RevocationStatusUnknown, new RevocationHelper(stranger, other.CaCertificate).CheckCertificateRevocation());
+                    other.CrlData = pki.Crl();
+                    Assert.Equal(X509ChainStatusFlags.RevocationStatusUnknown, new RevocationHelper(stranger, other.CaCertificate).CheckCertificateRevocation());
+                }
 
                 var path = CertificateRevocationListStore.GetCrlFilePath(pki.CrlUrl);
                 pki.CrlData = pki.Crl();

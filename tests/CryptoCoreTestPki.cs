@@ -33,6 +33,7 @@ namespace Tests
         public BcCertificate Ca { get; }
         public string CrlUrl { get; }
         public byte[] CrlData { get; set; }
+        public DateTime NextUpdate { get; set; } = DateTime.UtcNow.AddDays(1);
 
         public CryptoCoreTestPki(string caName = "Test CA")
         {
@@ -100,7 +101,7 @@ namespace Tests
             var generator = new X509V2CrlGenerator();
             generator.SetIssuerDN(Ca.SubjectDN);
             generator.SetThisUpdate(DateTime.UtcNow.AddMinutes(-5));
-            generator.SetNextUpdate(DateTime.UtcNow.AddDays(1));
+            generator.SetNextUpdate(NextUpdate);
             foreach (var certificate in revoked)
             {
                 generator.AddCrlEntry(new BigInteger(certificate.SerialNumber, 16), DateTime.UtcNow.AddMinutes(-1), CrlReason.KeyCompromise);

@@ -151,6 +151,19 @@ namespace Tests
         public void InstallationChecksAnswerFromWhatThisMachineHas()
         {
             Assert.False(new JCEProviderInstallation().CheckInstallation("1.7"));
+            var javaHome = Environment.GetEnvironmentVariable("JAVA_HOME");
+            var jvm = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "jvm-" + Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllText(Path.Combine(jvm, @"bin\Java.exe"), "");
+            Environment.SetEnvironmentVariable("JAVA_HOME", jvm);
+            try
+            {
+                Assert.False(new JCEProviderInstallation().CheckInstallation("1.7"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("JAVA_HOME", javaHome);
+                Directory.Delete(jvm, true);
+            }
             using (var pki = new CryptoCoreTestPki())
             {
                 pki.Issue("second");

@@ -21,9 +21,19 @@ namespace com.aldalin.brasalor.CryptoCore.Checking
             set;
         }
 
-        public RevocationHelper(X509Certificate2 certificate)
+        /// <summary>
+        /// Издатель сертификата (null, если цепочка его не нашла): список отзыва принимается, только если подписан его ключом.
+        /// </summary>
+        private Org.BouncyCastle.X509.X509Certificate IssuerCertificate
+        {
+            get;
+            set;
+        }
+
+        public RevocationHelper(X509Certificate2 certificate, X509Certificate2 issuer)
         {
             RevocationCheckCertificate = DotNetUtilities.FromX509Certificate(certificate);
+            IssuerCertificate = issuer == null ? null : DotNetUtilities.FromX509Certificate(issuer);
         }
 
         /// <summary>
@@ -31,7 +41,8 @@ namespace com.aldalin.brasalor.CryptoCore.Checking
         /// </summary>
         /// <returns>
         /// NoError, если сертификат не отозван. Revoked – в противном случае.
-        /// RevocationStatusUnknown – если не удалось получить список отозванных сертификатов.
+        /// RevocationStatusUnknown – если не удалось получить действующий список отозванных сертификатов,
+        /// подписанный издателем сертификата.
         /// </returns>
         public X509ChainStatusFlags CheckCertificateRevocation()
         {
@@ -50,6 +61,7 @@ namespace com.aldalin.brasalor.CryptoCore.Checking
                 // Скачиваем crl-файл только, если его нет или истек его срок действия.
                 if (revocationList.IsNull() || !DateTime.Now.IsBetween(revocationList.ThisUpdate.ToLocalTime(), revocationList.NextUpdate.Value.ToLocalTime()))
                 {
+                    revocationList = null;
                     if (FileDownloader.CheckUrl(crlDistributionPoint))
                     {
                         byte[] revocationListData = FileDownloader.DownloadFile(crlDistributionPoint);
@@ -61,7 +73,7 @@ namespace com.aldalin.brasalor.CryptoCore.Checking
                     }
                 }
 
-                if (revocationList.IsNotNull())
+                if (revocationList.IsNotNull() && IsSignedByIssuer(revocationList))
                 {
                     return revocationList.IsRevoked(RevocationCheckCertificate)
                                ? X509ChainStatusFlags.Revoked
@@ -70,6 +82,24 @@ namespace com.aldalin.brasalor.CryptoCore.Checking
             }
 
             return X509ChainStatusFlags.RevocationStatusUnknown;
+        }
+
+        private bool IsSignedByIssuer(X509Crl revocationList)
+        {
+            if (IssuerCertificate.IsNull())
+            {
+                return false;
+            }
+
+            try
+            {
+                revocationList.Verify(IssuerCertificate.GetPublicKey());
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
     }
 }

@@ -18,8 +18,9 @@ namespace com.aldalin.brasalor.CryptoCore.EDocument
 
 		/// <summary>
 		/// Stored as Base64 of UTF-16 when it has any letter outside a–z/A–Z, so "Отчёт" becomes 10
-		/// bytes and 16 Base64 characters. The getter decodes Base64 and falls back to the raw
-		/// text.
+		/// bytes and 16 Base64 characters. The getter decodes Base64 only into what the setter
+		/// encodes (text with such a letter that gives back the same Base64), else it returns the raw
+		/// text, so "Test" stays "Test".
 		/// </summary>
 		[XmlIgnore]
 		public string Name
@@ -28,7 +29,8 @@ namespace com.aldalin.brasalor.CryptoCore.EDocument
 			{
 				try
 				{
-					return Encoding.Unicode.GetString(Convert.FromBase64String(SerializedName));
+					var name = Encoding.Unicode.GetString(Convert.FromBase64String(SerializedName));
+					return name.Any(c => char.IsLetter(c) && c > 'z') && Convert.ToBase64String(Encoding.Unicode.GetBytes(name)) == SerializedName ? name : SerializedName;
 				}
 				catch
 				{

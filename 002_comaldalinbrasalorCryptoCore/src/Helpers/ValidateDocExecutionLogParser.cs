@@ -33,11 +33,11 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 			CheckCertificateAndTime,
 			PreapareCheckingCertificate,
 			CheckCertificateStructure,
+			BuildCertificatesChainForFullCrl,
 			BuildCertificatesChain,
 			CheckExpiringInCertificateChain,
 			VerifySignaturesInCertificateChain,
 			ReadFullCrl,
-			BuildCertificatesChainForFullCrl,
 			RootCertificateForFullCrlAndCheckingCertificateMustBeOne,
 			CheckFullCrlSignatures,
 			CheckCertificatesChainInFullCrl,
@@ -56,7 +56,8 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 			
 			foreach (var errorString in lines)
 			{
-				// At most one step is recorded per line: the first one found in array order.
+				// At most one step is recorded per line: the first one found in array order (a step
+				// that contains another, such as the chain for the full CRL, comes before it).
 				foreach (var executionStep in ExecusionSteps)
 				{
 					var indexOfExecusionStep = errorString.IndexOf(executionStep, StringComparison.OrdinalIgnoreCase);

@@ -8,11 +8,13 @@ namespace com.aldalin.brasalor.CryptoCore.Checking.Validators
 {
     /// <summary>
     /// Checks an RSA certificate with the framework's X509Chain at the document's time (issuer,
-    /// expiration), its CRL distribution points (revocation) and its key usage (authority).
+    /// expiration), its CRL distribution points (revocation, with the lists signed by the issuer that
+    /// the chain found) and its key usage (authority).
     /// </summary>
     public class RsaCertificateChainValidator : CertificateChainValidator
     {
         private X509ChainStatusFlags chainStatus;
+        private X509Certificate2 issuer;
 
         public override void Validate(X509Certificate2 certificate, DateTime dateTimeContext)
         {
@@ -29,6 +31,7 @@ namespace com.aldalin.brasalor.CryptoCore.Checking.Validators
             chain.Build(certificate);
             chainStatus = chain.ChainElements.ToList().SelectMany(x => x.Statuses()).Concat(chain.ChainStatus)
                 .Aggregate(X509ChainStatusFlags.NoError, (flags, status) => flags | status.Status);
+            issuer = chain.ChainElements.Count > 1 ? chain.ChainElements[1].Certificate : null;
         }
 
         public override ItemCheckingResult CheckIssuerValid()
@@ -51,7 +54,7 @@ namespace com.aldalin.brasalor.CryptoCore.Checking.Validators
         public override ItemCheckingResult CheckRevocationValid()
         {
             if (!DoesNeedCheckRevocation()) return new ItemCheckingResult(StatusCodes.OK);
-            switch (new RevocationHelper(Certificate).CheckCertificateRevocation())
+            switch (new RevocationHelper(Certificate, issuer).CheckCertificateRevocation())
             {
                 case X509ChainStatusFlags.Revoked:
                     return new ItemCheckingResult(StatusCodes.FAILED, MessageCodesRepository.CertificateRevocated, "На момент подписания документа сертификат был отозван");

@@ -149,7 +149,12 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.IolaCOM
             {
                 string certFile = string.Empty;
                 string certPath = string.Empty;
-                return iolaInstance.ExportDoc(password, 3, 16, ref certFile, 0, ref certPath);
+                IolaCOM2 checker = (IolaCOM2) Activator.CreateInstance(
+                    Type.GetTypeFromCLSID(new Guid("71F25775-2E0C-4111-98DB-6E528BDE1F99")));
+                checker.ProvType = 25;
+
+                return checker.InitializePKCS12Keystore(Parameters.KeystorePath).SetDefaultPIN(password)
+                    .ExportDoc(Parameters.DefaultKeyUID, 3, 16, ref certFile, 0, ref certPath);
             }
             catch
             {

@@ -22,9 +22,9 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.JCE
 
                     return newObject;
                 }
-            }
 
-            return ObjectsRepository[objectKey];
+                return ObjectsRepository[objectKey];
+            }
         }
 
         private static string GenerateObjectKey(CryptoParameters parameters)

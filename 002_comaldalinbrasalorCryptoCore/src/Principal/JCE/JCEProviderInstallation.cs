@@ -6,17 +6,19 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.JCE
 {
 	public class JCEProviderInstallation : IProviderInstallation
 	{
-		public string ProviderName { get; private set; }
+		public string ProviderName { get; private set; } = "JCE";
 
 		/// <summary>
 		/// True only when a JVM is found and its registry CurrentVersion is at least minVersion,
-		/// compared as System.Version, e.g. "1.8" &gt;= "1.7".
+		/// compared as System.Version, e.g. "1.8" &gt;= "1.7"; false without that registry entry.
 		/// </summary>
 		public bool CheckInstallation(string minVersion)
 		{
 			if (IsJMVInstalled())
 			{
 				var installed_version_string = GetJVMVersionInstalled();
+				if (installed_version_string.IsEmpty())
+					return false;
 				var installed_version = new Version(installed_version_string);
 				var min_version = new Version(minVersion);
 				return installed_version >= min_version;
