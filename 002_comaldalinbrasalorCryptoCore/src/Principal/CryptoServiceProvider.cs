@@ -135,7 +135,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal {
 
 			return statuses.Contains(X509ChainStatusFlags.NotSignatureValid) ? 
 				new CertificateValidationResult(CertificationChainValidationResult.UnreliableSignature) : 
-				new RevocationHelper(certificate).CheckCertificateRevocation() == X509ChainStatusFlags.Revoked ?
+				new RevocationHelper(certificate, chainElements.Count > 1 ? chainElements[1].Certificate : null).CheckCertificateRevocation() == X509ChainStatusFlags.Revoked ?
 				new CertificateValidationResult(MessageCodesRepository.CertificateRevocated) :
 				new CertificateValidationResult();
 		}
