@@ -30,7 +30,7 @@ namespace com.aldalin.brasalor.CryptoCore.EDocument
 				try
 				{
 					var name = Encoding.Unicode.GetString(Convert.FromBase64String(SerializedName));
-					return name.Any(c => char.IsLetter(c) && c > 'z') && Convert.ToBase64String(Encoding.Unicode.GetBytes(name)) == SerializedName ? name : SerializedName;
+					return IsStoredAsBase64(name) && Convert.ToBase64String(Encoding.Unicode.GetBytes(name)) == SerializedName ? name : SerializedName;
 				}
 				catch
 				{
@@ -39,10 +39,16 @@ namespace com.aldalin.brasalor.CryptoCore.EDocument
 			}
 			set
 			{
-				SerializedName = value.Any(c => char.IsLetter(c) && !System.Text.RegularExpressions.Regex.IsMatch(new string(c, 1), "^[a-zA-Z]+$"))
+				SerializedName = IsStoredAsBase64(value)
 									 ? Convert.ToBase64String(Encoding.Unicode.GetBytes(value))
 									 : value;
 			}
+		}
+
+		/// <summary>A name with any letter outside a–z/A–Z is stored as Base64.</summary>
+		private static bool IsStoredAsBase64(string name)
+		{
+			return name.Any(c => char.IsLetter(c) && !System.Text.RegularExpressions.Regex.IsMatch(new string(c, 1), "^[a-zA-Z]+$"));
 		}
 
 		/// <summary>
