@@ -11,7 +11,7 @@ namespace Examples
         /// <summary>
         /// weighbridge PORT SERVER_URL KEY FRONT_URL REAR_URL [jpeg|png] [opencv]: the weighbridge
         /// application's part: makes one request with the weight and both images and prints the reply.
-        /// With opencv 011 takes the images through OpenCV from the two addresses (openCVFlag); otherwise
+        /// With opencv RenreNia takes the images through OpenCV from the two addresses (openCVFlag); otherwise
         /// from the camera window, which it opens on its own STA thread, minimises, restores and closes.
         /// </summary>
         static void weighbridge(string[] args)
@@ -24,7 +24,7 @@ namespace Examples
             if (openCV)
             {
                 // System.Drawing (libgdiplus) before OpenCvSharp: of their two libjpeg copies the one
-                // loaded first serves JPEG, and 011 encodes the images with System.Drawing.
+                // loaded first serves JPEG, and RenreNia encodes the images with System.Drawing.
                 new Bitmap(1, 1).Dispose();
                 Console.WriteLine(request());
                 return;

@@ -8,7 +8,7 @@ namespace Examples
 {
     public static partial class Program
     {
-        /// <summary>Plays the Java host of 008: a listener that prints what it gets, and a short pen stroke on the stand-in tablet.</summary>
+        /// <summary>Plays the Java host of CsWinPointer: a listener that prints what it gets, and a short pen stroke on the stand-in tablet.</summary>
         static void winpointer(string[] args)
         {
             var jvm = JavaVM.Default;

@@ -18,7 +18,7 @@ using BcCertificate = Org.BouncyCastle.X509.X509Certificate;
 namespace Tests
 {
     /// <summary>
-    /// Test PKI for 002, made with BouncyCastle in a temporary folder: a CA, PKCS#12 key containers
+    /// Test PKI for CryptoCore, made with BouncyCastle in a temporary folder: a CA, PKCS#12 key containers
     /// issued by it, its CRL, and an HTTP server on 127.0.0.1 that serves the CRL.
     /// </summary>
     public sealed class CryptoCoreTestPki : IDisposable

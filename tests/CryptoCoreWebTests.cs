@@ -15,7 +15,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 002's web application (examples/web) under Mono's ASP.NET server behind nginx (examples/web/serve.sh): a copy of it in a temporary folder, its key made
+    /// CryptoCore's web application (examples/web) under Mono's ASP.NET server behind nginx (examples/web/serve.sh): a copy of it in a temporary folder, its key made
     /// with openssl under App_Data/KeyStore, files posted to /edoc. The key is found only through web.config's
     /// CryptoParametersString (name, PIN) and the default KeyStore path with ${basedir} expanded to that folder.
     /// </summary>

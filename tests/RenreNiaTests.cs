@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The weighbridge library (011) against its stand-ins: scales on pseudo-terminals, the server,
+    /// The weighbridge library (RenreNia) against its stand-ins: scales on pseudo-terminals, the server,
     /// and cameras in a network namespace of this run's own.
     /// </summary>
     public class RenreNiaTests : IClassFixture<WeighbridgeStandIns>

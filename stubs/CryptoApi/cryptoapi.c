@@ -1,6 +1,6 @@
 /*
  * Stand-in for Windows CryptoAPI (advapi32.dll, crypt32.dll) with the ViPNet CSP ("Infotecs Cryptographic Service
- * Provider", type 2), used by 002's VipNet and DosTekCloud providers (NativeCryptography/CryptoApi.cs). Only the
+ * Provider", type 2), used by CryptoCore's VipNet and DosTekCloud providers (NativeCryptography/CryptoApi.cs). Only the
  * functions that the C# code calls, with CryptoAPI's conventions: a size query with a null buffer, failure as FALSE
  * with the error code left where Mono's SetLastError reads it (errno).
  * Key containers: one PKCS#12 file "<container>.p12" per container in the folder that VIPNET_CSP_CONTAINERS names;

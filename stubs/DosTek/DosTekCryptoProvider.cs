@@ -1,5 +1,5 @@
 // Stand-in for the DosTek cloud signing client (DosTekCryptoServiceClient): the members that
-// DosTekCloudCryptoServiceProvider (002) calls. It posts the data or hash, Base64, with the INN and PIN as a form
+// DosTekCloudCryptoServiceProvider (CryptoCore) calls. It posts the data or hash, Base64, with the INN and PIN as a form
 // to CryptoServiceUrl + "/signData" or "/signHash"; the service answers with a form holding the signature and the
 // signer's DER certificate (Base64), or refuses with an HTTP error whose text comes back in a CryptographicException.
 using System;

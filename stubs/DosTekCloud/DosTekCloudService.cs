@@ -1,4 +1,4 @@
-// Stand-in for the DosTek cloud signing service (used through the DosTek client by 002's DosTekCloud provider).
+// Stand-in for the DosTek cloud signing service (used through the DosTek client by CryptoCore's DosTekCloud provider).
 // An HTTP server on 127.0.0.1 holding one key per INN: the PKCS#12 container "<INN>.p12" of its keys folder,
 // opened with the PIN of each request (a wrong PIN is refused with 403, an unknown INN with 404). POST /signData
 // signs the data (SHA256withRSA), POST /signHash signs a SHA-1/SHA-256/384/512 hash; the form fields are inn, pin

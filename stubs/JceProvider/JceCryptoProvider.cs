@@ -1,5 +1,5 @@
 // Stand-in for the jni4net proxy of the vendor Java crypto provider kz.aldalin.jce.provider.JceCryptoProvider
-// (used by 002's BridgeObjectManager and JceCryptoServiceProvider). Like a jni4net proxy it is usable only after
+// (used by CryptoCore's BridgeObjectManager and JceCryptoServiceProvider). Like a jni4net proxy it is usable only after
 // Bridge.CreateJVM and Bridge.RegisterAssembly, and each instance stands for a Java object of the stand-in JVM.
 // The Java provider's own code is played here with .NET's crypto: init opens the PKCS#12 key container
 // KeystorePath + DefaultKeyUID with DefaultPIN (read with BouncyCastle, as openssl 3 writes them), and the

@@ -1,4 +1,4 @@
-// Stand-in for jni4net's Bridge and BridgeSetup: the members that BridgeManager (002) calls to start the JVM
+// Stand-in for jni4net's Bridge and BridgeSetup: the members that BridgeManager (CryptoCore) calls to start the JVM
 // and register a proxy assembly. No JVM is started: CreateJVM takes the stand-in JavaVM (the process's one)
 // and keeps the setup it is given; RegisterAssembly registers the assembly's proxies on it, once a JVM exists.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the managed OpenSSL wrapper: the libcrypto (OpenSSL 3, libcrypto.so.3) calls that the wrapper's classes and 009's CMS_ContentInfo make.
+// Stand-in for the managed OpenSSL wrapper: the libcrypto (OpenSSL 3, libcrypto.so.3) calls that the wrapper's classes and OpenSSL.X509's CMS_ContentInfo make.
 using System;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -100,7 +100,7 @@ namespace OpenSSL.Core
         [DllImport(Lib)] public static extern void X509_STORE_CTX_cleanup(IntPtr ctx);
         [DllImport(Lib)] public static extern int X509_verify_cert(IntPtr ctx);
 
-        // CMS (009)
+        // CMS (OpenSSL.X509)
         [DllImport(Lib)] public static extern IntPtr CMS_sign(IntPtr signcert, IntPtr pkey, IntPtr certs, IntPtr data, int flags);
         [DllImport(Lib)] public static extern IntPtr d2i_CMS_bio(IntPtr bp, IntPtr cms);
         [DllImport(Lib)] public static extern int i2d_CMS_bio(IntPtr bp, IntPtr cms);
