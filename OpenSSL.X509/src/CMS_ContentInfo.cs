@@ -33,32 +33,28 @@ namespace OpenSSL.X509
             /* Intentionally left blank */
         }
 
-        public static CMS_ContentInfo Sign(X509Certificate cert, BIO innerData, bool _isAttached)
+        public static CMS_ContentInfo Sign(X509Certificate cert, BIO innerData, bool isAttached)
         {
             IntPtr otherCerts = IntPtr.Zero; // X509* ??
             int flags = 0;
 
-            if (!_isAttached)
+            if (!isAttached)
             {
-                // This is equals to CMS_DETACHED and CMS_BINARY flags.
-                flags = 0x40 | 0x80;
+                flags = CMS_DETACHED | CMS_BINARY;
             }
             else
             {
                 flags = CMS_BINARY;
             }
 
-            CMS_ContentInfo cms = new CMS_ContentInfo(Native.ExpectNonNull(Native.CMS_sign(cert.Handle, cert.PrivateKey.Handle, otherCerts, innerData.Handle, flags)));
-            return cms;
+            return new CMS_ContentInfo(Native.ExpectNonNull(Native.CMS_sign(cert.Handle, cert.PrivateKey.Handle, otherCerts, innerData.Handle, flags)));
         }
 
         public static CMS_ContentInfo FromDER(BIO bio)
         {
             IntPtr cms = Native.d2i_CMS_bio(bio.Handle, IntPtr.Zero);
 
-            CMS_ContentInfo ret = new CMS_ContentInfo(Native.ExpectNonNull(cms));
-
-            return ret;
+            return new CMS_ContentInfo(Native.ExpectNonNull(cms));
         }
 
         public bool isDetached()
@@ -69,30 +65,25 @@ namespace OpenSSL.X509
         public OpenSSL.Core.Stack<X509Certificate> getCertificates()
         {
             IntPtr certs = Native.CMS_get1_certs(ptr);
-            OpenSSL.Core.Stack<X509Certificate> _stack = new OpenSSL.Core.Stack<X509Certificate>(certs, true);
-            return _stack;
+            return new OpenSSL.Core.Stack<X509Certificate>(certs, true);
         }
 
-        public bool VerifySign(BIO inDate)
+        public bool VerifySign(BIO inData)
         {
-            bool ok = false;
-
             IntPtr certificates = IntPtr.Zero;
             IntPtr store = IntPtr.Zero;
             IntPtr outContent = IntPtr.Zero;
 
             try
             {
-                outContent = inDate.Handle;
+                outContent = inData.Handle;
             }
             catch (Exception)
             {
                 outContent = IntPtr.Zero;
             }
 
-            ok = ((Native.CMS_verify(ptr, certificates, store, outContent, IntPtr.Zero, 0x20))) == 1;
-
-            return ok;
+            return Native.CMS_verify(ptr, certificates, store, outContent, IntPtr.Zero, CMS_NO_SIGNER_CERT_VERIFY) == 1;
         }
 
         public byte[] ExtractData()
@@ -106,11 +97,9 @@ namespace OpenSSL.X509
                 IntPtr outContent = IntPtr.Zero;
                 BIO buf = OpenSSL.Core.BIO.MemoryBuffer();
 
-                int result = Native.ExpectSuccess(Native.CMS_verify(ptr, certificates, store, outContent, buf.Handle, 0x8 | 0x20));
+                Native.ExpectSuccess(Native.CMS_verify(ptr, certificates, store, outContent, buf.Handle, CMS_NO_ATTR_VERIFY | CMS_NO_SIGNER_CERT_VERIFY));
 
-                int len = (int)buf.NumberWritten;
-
-                return buf.ReadBytes(len).Array;
+                return buf.ReadBytes((int)buf.NumberWritten).Array;
             }
             else
             {
