@@ -1,11 +1,10 @@
-using ItemType = com.aldalin.brasalor.Domain.DRAFTS.Entities.FiscalItems.SimpleFiscalItem;
+using com.aldalin.brasalor.Domain.DRAFTS.Entities.FiscalItems;
 
 namespace com.aldalin.brasalor.Domain.Entities.FiscalItems
 {
     /// <summary>
-    /// ItemType aliases SimpleFiscalItem; unlike ReversingOutgoingFiscalItem, this class also
-    /// implements IReversableFiscalItem.
+    /// Unlike ReversingOutgoingFiscalItem, this class also implements IReversableFiscalItem.
     /// </summary>
-    public class IncomeFiscalItem : ItemType, IReversableFiscalItem
+    public class IncomeFiscalItem : SimpleFiscalItem, IReversableFiscalItem
     {}
 }

@@ -1,3 +1,4 @@
+using com.aldalin.brasalor.Domain.DRAFTS.Entities.FiscalItems;
 using com.aldalin.brasalor.Domain.Entities.Nodes;
 using com.aldalin.brasalor.Domain.Entities.Others;
 
@@ -6,7 +7,7 @@ namespace com.aldalin.brasalor.Domain.Entities.FiscalItems
   /// <summary>
   /// No members of its own; it marks a SimpleFiscalItem as IReversableFiscalItem.
   /// </summary>
-  public class ServiceOutgoingFiscalItem : com.aldalin.brasalor.Domain.DRAFTS.Entities.FiscalItems.SimpleFiscalItem, IReversableFiscalItem
+  public class ServiceOutgoingFiscalItem : SimpleFiscalItem, IReversableFiscalItem
   {
   }
 }
