@@ -1,15 +1,15 @@
 using System;
+using com.aldalin.brasalor.Domain.Entities;
 using com.aldalin.brasalor.Domain.Entities.KKMs.RegistrationCards;
 
 namespace com.aldalin.brasalor.Domain.DRAFTS.Entities
 {
     /// <summary>
     /// Work shift of one KKM registration card. Serializable, so AbstractRegistrationCard must be
-    /// serializable too. global:: anchors the base type at the root namespace, so it cannot resolve
-    /// to a same-named type under DRAFTS.
+    /// serializable too.
     /// </summary>
     [Serializable]
-    public class WorkSession : global::com.aldalin.brasalor.Domain.Entities.AbstractDataObject
+    public class WorkSession : AbstractDataObject
     {
         /// <summary>
         /// Регистрационная карта ККМ

@@ -1,8 +1,9 @@
 using System;
+using com.aldalin.brasalor.Domain.Entities;
 
 namespace com.aldalin.brasalor.Domain.DRAFTS.Entities.Reports.ZReport.Accumulations
 {
-    public abstract class Accumulation : com.aldalin.brasalor.Domain.Entities.AbstractDataObject
+    public abstract class Accumulation : AbstractDataObject
     {
         public virtual ZReport ZReport { get; set; }
         /// <summary>
