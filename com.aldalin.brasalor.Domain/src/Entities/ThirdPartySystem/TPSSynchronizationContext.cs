@@ -11,11 +11,11 @@ namespace com.aldalin.brasalor.Domain.Entities.ThirdPartySystem
     public class TPSSynchronizationContext : AbstractDataObject
     {
         private KKM kkm;
-        private TPSInterfaceInstance tPSInterfaceInstance;
+        private TPSInterfaceInstance tpsInterfaceInstance;
         private Nullable<int> currentPosition;
 
         public virtual KKM KKM { get => kkm; set => kkm = value; }
-        public virtual TPSInterfaceInstance TPSInterfaceInstance { get => tPSInterfaceInstance; set => tPSInterfaceInstance = value; }
+        public virtual TPSInterfaceInstance TPSInterfaceInstance { get => tpsInterfaceInstance; set => tpsInterfaceInstance = value; }
         public virtual Nullable<int> CurrentPosition { get => currentPosition; set => currentPosition = value; }
     }
 }

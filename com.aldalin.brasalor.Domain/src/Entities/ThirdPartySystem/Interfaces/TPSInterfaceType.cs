@@ -90,11 +90,11 @@ namespace com.aldalin.brasalor.Domain.Entities.ThirdPartySystem.Interfaces
         /// </summary>
         public static TPSInterfaceType GetByTypeName(string typeName)
         {
-            foreach (TPSInterfaceType tPSInterfaceType in TPSInterfaceType.Values)
+            foreach (TPSInterfaceType interfaceType in TPSInterfaceType.Values)
             {
-                if (tPSInterfaceType.TypeName == typeName)
+                if (interfaceType.TypeName == typeName)
                 {
-                    return tPSInterfaceType;
+                    return interfaceType;
                 }
             }
             return null;

@@ -82,8 +82,8 @@ namespace com.aldalin.brasalor.Domain.Entities.FiscalItems.Entries.EntryAttribut
         {
             // Reading and writing use the same ", " separator, so codes must not contain it. Empty
             // pieces are removed, so "" gives no attributes; a null value throws.
-            var attributeCollection = value.Split(new[] { ", " }, StringSplitOptions.RemoveEmptyEntries);
-            var attributes = attributeCollection.Select(EntryAttributes.GetByCode).ToArray();
+            var codes = value.Split(new[] { ", " }, StringSplitOptions.RemoveEmptyEntries);
+            var attributes = codes.Select(EntryAttributes.GetByCode).ToArray();
 
             SetAttributes(attributes);
         }
