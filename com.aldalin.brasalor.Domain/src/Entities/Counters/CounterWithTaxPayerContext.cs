@@ -11,6 +11,6 @@ namespace com.aldalin.brasalor.Domain.Entities.Counters
 
         public virtual TaxPayer TaxPayer { get; set; }
 
-        #endregion Контексты
+        #endregion Contexts
     }
 }

@@ -57,7 +57,7 @@ namespace com.aldalin.brasalor.Domain.Entities.ThirdPartySystem
             return null;
         }
 
-        #region Overrides signs a == operator
+        #region Overrides and == operator
 
         public override bool Equals( object obj )
         {
@@ -94,6 +94,6 @@ namespace com.aldalin.brasalor.Domain.Entities.ThirdPartySystem
             return !( x == y );
         }
 
-        #endregion Overrides signs a == operator
+        #endregion Overrides and == operator
     }
 }

@@ -11,15 +11,15 @@ namespace com.aldalin.brasalor.Domain.DRAFTS.Entities.OFD.Taxes
     {
         public virtual TaxType TaxType { get; set; }
 
-        /// <summary>
-        /// Percent is a long, so only whole rates fit. For example, 12 means 12%, and 12.5 cannot
-        /// be stored.
-        /// </summary>
         public virtual TaxationType TaxationType { get; set; }
 
         /// <summary>
         /// Ставка НДС в процентах
         /// </summary>
+        /// <remarks>
+        /// Percent is a long, so only whole rates fit. For example, 12 means 12%, and 12.5 cannot
+        /// be stored.
+        /// </remarks>
         public virtual long Percent { get; set; }
 
         /// <summary>
