@@ -94,7 +94,7 @@ namespace Org.Mule.Api.Routing
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
 				// The string is converted to a new Java String handle, and a null AssemblyName
 				// goes back as a null handle.
-				@__return = (global::net.sf.jni4net.utils.JniHandle)global::net.sf.jni4net.utils.Convertor.StrongC2JString(@__env, @__real.AssemblyName);;
+				@__return = global::net.sf.jni4net.utils.Convertor.StrongC2JString(@__env, @__real.AssemblyName);
 			}
 			catch (System.Exception e)
 			{
@@ -113,7 +113,7 @@ namespace Org.Mule.Api.Routing
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
 				// The Java string is converted to a CLR string before assignment, and a Java null
 				// arrives as null.
-				@__real.AssemblyName = global::net.sf.jni4net.utils.Convertor.StrongJ2CString(@__env, @value);;
+				@__real.AssemblyName = global::net.sf.jni4net.utils.Convertor.StrongJ2CString(@__env, @value);
 			}
 			catch (System.Exception e)
 			{
@@ -128,7 +128,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__return = (global::net.sf.jni4net.utils.JniHandle)global::net.sf.jni4net.utils.Convertor.StrongC2JString(@__env, @__real.AssemblyPath);;
+				@__return = global::net.sf.jni4net.utils.Convertor.StrongC2JString(@__env, @__real.AssemblyPath);
 			}
 			catch (System.Exception e)
 			{
@@ -143,7 +143,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__real.AssemblyPath = global::net.sf.jni4net.utils.Convertor.StrongJ2CString(@__env, @value);;
+				@__real.AssemblyPath = global::net.sf.jni4net.utils.Convertor.StrongJ2CString(@__env, @value);
 			}
 			catch (System.Exception e)
 			{
@@ -158,7 +158,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__return = (global::net.sf.jni4net.utils.JniHandle)global::net.sf.jni4net.utils.Convertor.StrongC2JString(@__env, @__real.MethodName);;
+				@__return = global::net.sf.jni4net.utils.Convertor.StrongC2JString(@__env, @__real.MethodName);
 			}
 			catch (System.Exception e)
 			{
@@ -173,7 +173,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__real.MethodName = global::net.sf.jni4net.utils.Convertor.StrongJ2CString(@__env, @value);;
+				@__real.MethodName = global::net.sf.jni4net.utils.Convertor.StrongJ2CString(@__env, @value);
 			}
 			catch (System.Exception e)
 			{
@@ -192,7 +192,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__return = (bool)@__real.Log;;
+				@__return = @__real.Log;
 			}
 			catch (System.Exception e)
 			{
@@ -207,7 +207,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__real.Log = @value;;
+				@__real.Log = @value;
 			}
 			catch (System.Exception e)
 			{
@@ -222,7 +222,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__return = (bool)@__real.FullTrust;;
+				@__return = @__real.FullTrust;
 			}
 			catch (System.Exception e)
 			{
@@ -237,7 +237,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__real.FullTrust = @value;;
+				@__real.FullTrust = @value;
 			}
 			catch (System.Exception e)
 			{
@@ -252,7 +252,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__return = (bool)@__real.IsSingleton;;
+				@__return = @__real.IsSingleton;
 			}
 			catch (System.Exception e)
 			{
@@ -267,7 +267,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__real.IsSingleton = @value;;
+				@__real.IsSingleton = @value;
 			}
 			catch (System.Exception e)
 			{
@@ -284,7 +284,7 @@ namespace Org.Mule.Api.Routing
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
 				// The map is passed through FullC2J so that Java receives a java.util.Map handle,
 				// whatever kind of CLR object holds it.
-				@__return = (global::net.sf.jni4net.utils.JniHandle)global::net.sf.jni4net.utils.Convertor.FullC2J<global::java.util.Map>(@__env, @__real.MethodArguments);;
+				@__return = global::net.sf.jni4net.utils.Convertor.FullC2J<global::java.util.Map>(@__env, @__real.MethodArguments);
 			}
 			catch (System.Exception e)
 			{
@@ -301,7 +301,7 @@ namespace Org.Mule.Api.Routing
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
 				// FullJ2C gives the CLR side a java.util.Map proxy for the Java map. Changes made
 				// through it act on the Java map.
-				@__real.MethodArguments = global::net.sf.jni4net.utils.Convertor.FullJ2C<global::java.util.Map>(@__env, @value);;
+				@__real.MethodArguments = global::net.sf.jni4net.utils.Convertor.FullJ2C<global::java.util.Map>(@__env, @value);
 			}
 			catch (System.Exception e)
 			{
@@ -316,7 +316,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__return = (global::net.sf.jni4net.utils.JniHandle)global::net.sf.jni4net.utils.Convertor.FullC2J<global::java.util.Map>(@__env, @__real.InboundProperties);;
+				@__return = global::net.sf.jni4net.utils.Convertor.FullC2J<global::java.util.Map>(@__env, @__real.InboundProperties);
 			}
 			catch (System.Exception e)
 			{
@@ -331,7 +331,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__real.InboundProperties = global::net.sf.jni4net.utils.Convertor.FullJ2C<global::java.util.Map>(@__env, @value);;
+				@__real.InboundProperties = global::net.sf.jni4net.utils.Convertor.FullJ2C<global::java.util.Map>(@__env, @value);
 			}
 			catch (System.Exception e)
 			{
@@ -346,7 +346,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__return = (global::net.sf.jni4net.utils.JniHandle)global::net.sf.jni4net.utils.Convertor.FullC2J<global::java.util.Map>(@__env, @__real.SessionProperties);;
+				@__return = global::net.sf.jni4net.utils.Convertor.FullC2J<global::java.util.Map>(@__env, @__real.SessionProperties);
 			}
 			catch (System.Exception e)
 			{
@@ -361,7 +361,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__real.SessionProperties = global::net.sf.jni4net.utils.Convertor.FullJ2C<global::java.util.Map>(@__env, @value);;
+				@__real.SessionProperties = global::net.sf.jni4net.utils.Convertor.FullJ2C<global::java.util.Map>(@__env, @value);
 			}
 			catch (System.Exception e)
 			{
@@ -376,7 +376,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__return = (global::net.sf.jni4net.utils.JniHandle)global::net.sf.jni4net.utils.Convertor.FullC2J<global::java.util.Map>(@__env, @__real.OutboundProperties);;
+				@__return = global::net.sf.jni4net.utils.Convertor.FullC2J<global::java.util.Map>(@__env, @__real.OutboundProperties);
 			}
 			catch (System.Exception e)
 			{
@@ -391,7 +391,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__real.OutboundProperties = global::net.sf.jni4net.utils.Convertor.FullJ2C<global::java.util.Map>(@__env, @value);;
+				@__real.OutboundProperties = global::net.sf.jni4net.utils.Convertor.FullJ2C<global::java.util.Map>(@__env, @value);
 			}
 			catch (System.Exception e)
 			{
@@ -406,7 +406,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__return = (global::net.sf.jni4net.utils.JniHandle)global::net.sf.jni4net.utils.Convertor.FullC2J<global::java.util.Map>(@__env, @__real.InvocationProperties);;
+				@__return = global::net.sf.jni4net.utils.Convertor.FullC2J<global::java.util.Map>(@__env, @__real.InvocationProperties);
 			}
 			catch (System.Exception e)
 			{
@@ -421,7 +421,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__real.InvocationProperties = global::net.sf.jni4net.utils.Convertor.FullJ2C<global::java.util.Map>(@__env, @value);;
+				@__real.InvocationProperties = global::net.sf.jni4net.utils.Convertor.FullJ2C<global::java.util.Map>(@__env, @value);
 			}
 			catch (System.Exception e)
 			{
@@ -438,7 +438,7 @@ namespace Org.Mule.Api.Routing
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
 				// Result is converted as a plain object, so its runtime type decides what Java
 				// receives.
-				@__return = (global::net.sf.jni4net.utils.JniHandle)global::net.sf.jni4net.utils.Convertor.FullC2J<object>(@__env, @__real.Result);;
+				@__return = global::net.sf.jni4net.utils.Convertor.FullC2J<object>(@__env, @__real.Result);
 			}
 			catch (System.Exception e)
 			{
@@ -455,7 +455,7 @@ namespace Org.Mule.Api.Routing
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
 				// A Java value set here is converted back to its CLR form before it is stored as
 				// the request result.
-				@__real.Result = global::net.sf.jni4net.utils.Convertor.FullJ2C<object>(@__env, @value);;
+				@__real.Result = global::net.sf.jni4net.utils.Convertor.FullJ2C<object>(@__env, @value);
 			}
 			catch (System.Exception e)
 			{
@@ -470,7 +470,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__return = (bool)@__real.NotifyEvents;;
+				@__return = @__real.NotifyEvents;
 			}
 			catch (System.Exception e)
 			{
@@ -485,7 +485,7 @@ namespace Org.Mule.Api.Routing
 			try
 			{
 				global::Org.Mule.Api.Routing.ProcessRequest @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @__obj);
-				@__real.NotifyEvents = @value;;
+				@__real.NotifyEvents = @value;
 			}
 			catch (System.Exception e)
 			{

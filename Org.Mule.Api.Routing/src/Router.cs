@@ -46,7 +46,7 @@ namespace Org.Mule.Api.Routing
 				global::Org.Mule.Api.Routing.Router @__real = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.Router>(@__env, @__obj);
 				// The request proxy is resolved to its CLR ProcessRequest, and whatever Process
 				// returns is converted as a plain object for Java.
-				@__return = (global::net.sf.jni4net.utils.JniHandle)global::net.sf.jni4net.utils.Convertor.FullC2J<object>(@__env, @__real.Process(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @request)));;
+				@__return = global::net.sf.jni4net.utils.Convertor.FullC2J<object>(@__env, @__real.Process(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Org.Mule.Api.Routing.ProcessRequest>(@__env, @request)));
 			}
 			catch (System.Exception e)
 			{
