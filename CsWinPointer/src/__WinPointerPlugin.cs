@@ -58,7 +58,7 @@ namespace CsWinPointer{
 			{
 				// StrongJp2C requires that the Java object is a proxy of the .NET plugin. That is
 				// why only instances made through __ctorWinPointerPlugin0 can be used here.
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@RealTimeStylusEnabled(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.RealTimeStylusEnabledData>(@__env, data));
 			}
 			catch (global::System.Exception exc)
@@ -74,7 +74,7 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@RealTimeStylusDisabled(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.RealTimeStylusDisabledData>(@__env, data));
 			}
 			catch (global::System.Exception exc)
@@ -90,7 +90,7 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@StylusInRange(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.StylusInRangeData>(@__env, data));
 			}
 			catch (global::System.Exception exc)
@@ -106,7 +106,7 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@StylusOutOfRange(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.StylusOutOfRangeData>(@__env, data));
 			}
 			catch (global::System.Exception exc)
@@ -122,7 +122,7 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@StylusDown(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.StylusDownData>(@__env, data));
 			}
 			catch (global::System.Exception exc)
@@ -138,7 +138,7 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@StylusUp(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.StylusUpData>(@__env, data));
 			}
 			catch (global::System.Exception exc)
@@ -154,7 +154,7 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@StylusButtonDown(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.StylusButtonDownData>(@__env, data));
 			}
 			catch (global::System.Exception exc)
@@ -170,7 +170,7 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@StylusButtonUp(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.StylusButtonUpData>(@__env, data));
 			}
 			catch (global::System.Exception exc)
@@ -186,7 +186,7 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@InAirPackets(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.InAirPacketsData>(@__env, data));
 			}
 			catch (global::System.Exception exc)
@@ -202,7 +202,7 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@Packets(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.PacketsData>(@__env, data));
 			}
 			catch (global::System.Exception exc)
@@ -218,7 +218,7 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@SystemGesture(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.SystemGestureData>(@__env, data));
 			}
 			catch (global::System.Exception exc)
@@ -234,7 +234,7 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@TabletAdded(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.TabletAddedData>(@__env, data));
 			}
 			catch (global::System.Exception exc)
@@ -250,7 +250,7 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@TabletRemoved(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.TabletRemovedData>(@__env, data));
 			}
 			catch (global::System.Exception exc)
@@ -266,7 +266,7 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@CustomStylusDataAdded(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.CustomStylusData>(@__env, data));
 			}
 			catch (global::System.Exception exc)
@@ -282,7 +282,7 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@Error(global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.RealTimeStylus>(@__env, sender), global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::Microsoft.StylusInput.PluginData.ErrorData>(@__env, data));
 			}
 			catch (global::System.Exception exc)
@@ -305,7 +305,7 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.utils.JniHandle @__return = default(global::net.sf.jni4net.utils.JniHandle);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				@__return = global::net.sf.jni4net.utils.Convertor.StrongC2Jp<global::Microsoft.StylusInput.DataInterestMask>(@__env, ((global::Microsoft.StylusInput.IStylusSyncPlugin) @__this).@DataInterest);
 				return @__return;
 			}
@@ -327,8 +327,8 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.jni.JNIEnv @__env = global::net.sf.jni4net.jni.JNIEnv.Wrap(__envp);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
-				global::CsWinPointer.IWinPointerReader @__source = (global::CsWinPointer.IWinPointerReader) global::net.sf.jni4net.utils.Convertor.FullJ2C<global::CsWinPointer.IWinPointerReader>(@__env, source);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.IWinPointerReader @__source = global::net.sf.jni4net.utils.Convertor.FullJ2C<global::CsWinPointer.IWinPointerReader>(@__env, source);
 				@__this.@Initialize(@__source, hWnd);
 			}
 			catch (global::System.Exception exc)
@@ -349,10 +349,10 @@ namespace CsWinPointer{
 			global::net.sf.jni4net.utils.JniHandle @__return = default(global::net.sf.jni4net.utils.JniHandle);
 			try
 			{
-				global::CsWinPointer.WinPointerPlugin @__this = (global::CsWinPointer.WinPointerPlugin) global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
+				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
 				int @__v = @__this.@GetMaxPressureVal();
 				int[] @__ret = new int[] {@__v};
-				@__return = (net.sf.jni4net.utils.JniHandle) global::net.sf.jni4net.utils.Convertor.ArrayPrimC2J(@__env, @__ret);
+				@__return = global::net.sf.jni4net.utils.Convertor.ArrayPrimC2J(@__env, @__ret);
 				return @__return;
 			}
 			catch (global::System.Exception exc)
