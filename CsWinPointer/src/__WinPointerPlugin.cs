@@ -328,8 +328,7 @@ namespace CsWinPointer{
 			try
 			{
 				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
-				global::CsWinPointer.IWinPointerReader @__source = global::net.sf.jni4net.utils.Convertor.FullJ2C<global::CsWinPointer.IWinPointerReader>(@__env, source);
-				@__this.@Initialize(@__source, hWnd);
+				@__this.@Initialize(global::net.sf.jni4net.utils.Convertor.FullJ2C<global::CsWinPointer.IWinPointerReader>(@__env, source), hWnd);
 			}
 			catch (global::System.Exception exc)
 			{
@@ -350,9 +349,7 @@ namespace CsWinPointer{
 			try
 			{
 				global::CsWinPointer.WinPointerPlugin @__this = global::net.sf.jni4net.utils.Convertor.StrongJp2C<global::CsWinPointer.WinPointerPlugin>(@__env, @__obj);
-				int @__v = @__this.@GetMaxPressureVal();
-				int[] @__ret = new int[] {@__v};
-				@__return = global::net.sf.jni4net.utils.Convertor.ArrayPrimC2J(@__env, @__ret);
+				@__return = global::net.sf.jni4net.utils.Convertor.ArrayPrimC2J(@__env, new int[] {@__this.@GetMaxPressureVal()});
 				return @__return;
 			}
 			catch (global::System.Exception exc)
