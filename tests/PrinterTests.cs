@@ -198,13 +198,13 @@ namespace Tests
                 rig.Adapter.PrintBarcode(new byte[] { 0x02, 0xDF, 0xDC, 0x1C, 0x35 });
                 Assert.Equal(new[] { "1B 61 01", "1D 6B 02 30 31 32 33 34 35 36 37 38 39 30 31 00", "1B 61 00" }, rig.Sent());
 
-                var compabilities = rig.Adapter.GetCompabilities();
-                Assert.Equal(Enumerable.Range(1, 8), compabilities.QRCodeScales.Select(s => s.Value).OrderBy(v => v));
-                Assert.Equal(new[] { "H", "L", "M", "Q" }, compabilities.QRCodeECCLevels.Select(l => l.Code).OrderBy(c => c));
+                var capabilities = rig.Adapter.GetCapabilities();
+                Assert.Equal(Enumerable.Range(1, 8), capabilities.QRCodeScales.Select(s => s.Value).OrderBy(v => v));
+                Assert.Equal(new[] { "H", "L", "M", "Q" }, capabilities.QRCodeECCLevels.Select(l => l.Code).OrderBy(c => c));
                 var data = new byte[] { 0x10, 0x04, 0x01, 0x41 };
                 var expected = new List<string>();
-                foreach (var scale in compabilities.QRCodeScales)
-                    foreach (var level in compabilities.QRCodeECCLevels)
+                foreach (var scale in capabilities.QRCodeScales)
+                    foreach (var level in capabilities.QRCodeECCLevels)
                     {
                         rig.Adapter.PrintQRCode(data, level, scale);
                         expected.AddRange(new[] { "1B 61 01", "1D 28 6B 04 00 31 41 32 00", "1D 28 6B 03 00 31 43 0" + scale.Value,

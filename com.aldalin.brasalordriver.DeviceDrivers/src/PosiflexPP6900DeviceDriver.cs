@@ -323,7 +323,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
         /// </summary>
         public void PrintQRCode(PosiflexPP6900QRCodeModel model = PosiflexPP6900QRCodeModel.Model1,
                                 PosiflexPP6900QRCodeModuleWidth width = PosiflexPP6900QRCodeModuleWidth.x3,
-                                PosiflexPP6900QRCodeErrorCorrecrionLevel errorCorrectionLevel = PosiflexPP6900QRCodeErrorCorrecrionLevel.L,
+                                PosiflexPP6900QRCodeErrorCorrectionLevel errorCorrectionLevel = PosiflexPP6900QRCodeErrorCorrectionLevel.L,
                                 params byte[] data)
         {
             // Specify the QR Code model
@@ -376,7 +376,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
         /// <summary>
         ///     Спецификация уровня исправления ошибок QR кода
         /// </summary>
-        private void SpecifyQRCodeErrorCorrectionLevel(PosiflexPP6900QRCodeErrorCorrecrionLevel errorCorrectionLevel)
+        private void SpecifyQRCodeErrorCorrectionLevel(PosiflexPP6900QRCodeErrorCorrectionLevel errorCorrectionLevel)
         {
             const byte pL = 0x03; // 0x03 -> Число байтов, следующих в команде
             const byte pH = 0x00;

@@ -307,10 +307,10 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
         /// QR scales are limited to the largest module width this printer accepts, which is 8. All
         /// ECC levels are offered.
         /// </summary>
-        public Compabilities GetCompabilities()
+        public Capabilities GetCapabilities()
         {
             var result =
-                new Compabilities
+                new Capabilities
                     {
                         QRCodeScales =
                             new HashSet<QRCodeScale>(QRCodeScale.Values.Where(x => x.Value <= MAX_QRCODE_SCALE_VALUE)),
@@ -333,13 +333,13 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
 
         /// <summary>
         /// The scale and ECC level codes must parse as names of the device enums. Scales above
-        /// MAX_QRCODE_SCALE_VALUE are not offered by GetCompabilities. The 10 dot rows fed at the
+        /// MAX_QRCODE_SCALE_VALUE are not offered by GetCapabilities. The 10 dot rows fed at the
         /// end separate the code from the next line.
         /// </summary>
         public void PrintQRCode(byte[] data, QRCodeECCLevel eccLevel, QRCodeScale scale)
         {
             var pp6900Scale = EnumHelper.Parse<PosiflexPP6900QRCodeModuleWidth>(scale.Code);
-            var pp6900ECCLevel = EnumHelper.Parse<PosiflexPP6900QRCodeErrorCorrecrionLevel>(eccLevel.Code);
+            var pp6900ECCLevel = EnumHelper.Parse<PosiflexPP6900QRCodeErrorCorrectionLevel>(eccLevel.Code);
 
             DeviceDriver.SelectJustification(PosiflexPP6900Justification.Centering);
             DeviceDriver.PrintQRCode(PosiflexPP6900QRCodeModel.Model2, pp6900Scale, pp6900ECCLevel, data);

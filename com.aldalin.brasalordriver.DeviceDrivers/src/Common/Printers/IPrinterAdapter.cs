@@ -31,7 +31,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers
         void PerformSafeKnifeCut(PrinterCutMode cutMode);
         int GetGraphicLineWidth();
         void PrintGraphic(IGraphic graphic);
-        Compabilities GetCompabilities();
+        Capabilities GetCapabilities();
         void PrintBarcode(byte[] barcode);
         void PrintQRCode(byte[] data, QRCodeECCLevel eccLevel, QRCodeScale scale);
     }

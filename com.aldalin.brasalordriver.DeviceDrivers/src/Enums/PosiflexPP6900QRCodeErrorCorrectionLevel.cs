@@ -3,7 +3,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
     /// <summary>
     /// QR code error correction level: n of GS ( k, function 169.
     /// </summary>
-    public enum PosiflexPP6900QRCodeErrorCorrecrionLevel
+    public enum PosiflexPP6900QRCodeErrorCorrectionLevel
     {
         L = 48,
         M = 49,

@@ -5,7 +5,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers
     /// <summary>
     /// What a printer offers a caller: the QR code scales and error correction levels it prints.
     /// </summary>
-    public class Compabilities
+    public class Capabilities
     {
         public HashSet<QRCodeScale> QRCodeScales { get; set; }
 
