@@ -33,10 +33,10 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
             this.Configuration = configuration;
             // The port is created and opened on first access through the cache. An open failure
             // surfaces on the first command sent.
-            this.SerialPortCache = new DataCache<SerialPort>(() => this.openedSerialPort = this.InializeSerialPort());
+            this.SerialPortCache = new DataCache<SerialPort>(() => this.openedSerialPort = this.InitializeSerialPort());
         }
 
-        protected virtual SerialPort InializeSerialPort()
+        protected virtual SerialPort InitializeSerialPort()
         {
             SerialPort port = new SerialPort(Configuration.PortName, Configuration.BaudRate, System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One);
             port.DtrEnable = Configuration.DtrEnable;
