@@ -141,7 +141,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
             characterNormalWidth = (byte)(configuration.Use80mmPaper ? 12 : 8);
             characterNormalHeight = (byte)(configuration.Use80mmPaper ? 24 : 16);
             lineSpacing = (byte)(configuration.Use80mmPaper ? 0 : 50);
-            actualFont = (PosiflexPP6900Font)(configuration.Use80mmPaper ? 48 : 49);
+            actualFont = configuration.Use80mmPaper ? PosiflexPP6900Font.A : PosiflexPP6900Font.B;
 
             // Initialization comes first because it resets any settings sent before it. Everything
             // after it reapplies the layout.
