@@ -94,9 +94,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
 
             // ToByte is expected to pack the eight flags into one byte. For example, font B with
             // emphasis and underline gives bits 0, 3 and 7, which is 0x89.
-            var commandCode = bitMask.ToByte();
-
-            ProtocolImplementation.SendCommand(0x1B, 0x21, commandCode);
+            ProtocolImplementation.SendCommand(0x1B, 0x21, bitMask.ToByte());
         }
 
         /// <summary>
@@ -105,9 +103,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
         /// <param name="characterFont">Шрифт печати</param>
         public void SelectCharacterFont(PosiflexPP6900Font characterFont)
         {
-            var firstByte = (byte) characterFont;
-
-            ProtocolImplementation.SendCommand(0x1B, 0x4D, firstByte);
+            ProtocolImplementation.SendCommand(0x1B, 0x4D, (byte) characterFont);
         }
 
         /// <summary>
@@ -115,9 +111,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
         /// </summary>
         public void SelectCharacterCodeTable(PosiflexPP6900CharacterCodeTable characterCodeTable)
         {
-            var firstByte = (byte) characterCodeTable;
-
-            ProtocolImplementation.SendCommand(0x1B, 0x74, firstByte);
+            ProtocolImplementation.SendCommand(0x1B, 0x74, (byte) characterCodeTable);
         }
 
         /// <summary>
@@ -125,9 +119,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
         /// </summary>
         public void SelectInternationalCharacterSet(PosiflexPP6900CharacterSet characterSet)
         {
-            var firstByte = (byte) characterSet;
-
-            ProtocolImplementation.SendCommand(0x1B, 0x52, firstByte);
+            ProtocolImplementation.SendCommand(0x1B, 0x52, (byte) characterSet);
         }
 
         /// <summary>
@@ -135,9 +127,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
         /// </summary>
         public void SelectJustification(PosiflexPP6900Justification justification)
         {
-            var firstByte = (byte) justification;
-
-            ProtocolImplementation.SendCommand(0x1B, 0x61, firstByte);
+            ProtocolImplementation.SendCommand(0x1B, 0x61, (byte) justification);
         }
 
         /// <summary>
@@ -355,7 +345,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
             var n1 = (byte) model; // Модель QR кода
             const byte n2 = 0x00;
 
-            ProtocolImplementation.SendCommand(new[] {(byte) 0x1D, (byte) 0x28, (byte) 0x6B, pL, pH, cN, fn, n1, n2});
+            ProtocolImplementation.SendCommand(new byte[] {0x1D, 0x28, 0x6B, pL, pH, cN, fn, n1, n2});
         }
 
         /// <summary>
@@ -370,7 +360,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
 
             var n = (byte) moduleWidth; // Ширина блока QR кода
 
-            ProtocolImplementation.SendCommand(new[] {(byte) 0x1D, (byte) 0x28, (byte) 0x6B, pL, pH, cN, fn, n});
+            ProtocolImplementation.SendCommand(new byte[] {0x1D, 0x28, 0x6B, pL, pH, cN, fn, n});
         }
 
         /// <summary>
@@ -385,7 +375,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
 
             var n = (byte) errorCorrectionLevel; // Уровень исправления ошибок QR кода
 
-            ProtocolImplementation.SendCommand(new[] {(byte) 0x1D, (byte) 0x28, (byte) 0x6B, pL, pH, cN, fn, n});
+            ProtocolImplementation.SendCommand(new byte[] {0x1D, 0x28, 0x6B, pL, pH, cN, fn, n});
         }
 
         /// <summary>
@@ -404,7 +394,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
             const byte fn = 0x50; // fn = 80
             const byte n = 48;
 
-            ProtocolImplementation.SendCommand(new[] {(byte) 0x1D, (byte) 0x28, (byte) 0x6B, pL, pH, cN, fn, n}.Concat(data).ToArray());
+            ProtocolImplementation.SendCommand(new byte[] {0x1D, 0x28, 0x6B, pL, pH, cN, fn, n}.Concat(data).ToArray());
         }
 
         /// <summary>
@@ -418,7 +408,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
             const byte fn = 0x51; // fn = 81
             const byte m = 48;
 
-            ProtocolImplementation.SendCommand(new[] {(byte) 0x1D, (byte) 0x28, (byte) 0x6B, pL, pH, cN, fn, m});
+            ProtocolImplementation.SendCommand(new byte[] {0x1D, 0x28, 0x6B, pL, pH, cN, fn, m});
         }
 
         /// <summary>

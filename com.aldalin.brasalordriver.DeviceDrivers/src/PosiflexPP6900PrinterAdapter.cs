@@ -278,8 +278,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
         /// </summary>
         public virtual void PrintGraphic(IGraphic graphic)
         {
-            var normalizedGraphic = graphic.Normalize(GetGraphicLineWidth());
-            var lines = normalizedGraphic.ToArray();
+            var lines = graphic.Normalize(GetGraphicLineWidth()).ToArray();
 
             // An empty graphic makes Max throw InvalidOperationException.
             var imageWidth = lines.Max(x => x.Length);
@@ -309,15 +308,13 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
         /// </summary>
         public Capabilities GetCapabilities()
         {
-            var result =
+            return
                 new Capabilities
                     {
                         QRCodeScales =
                             new HashSet<QRCodeScale>(QRCodeScale.Values.Where(x => x.Value <= MAX_QRCODE_SCALE_VALUE)),
                         QRCodeECCLevels = new HashSet<QRCodeECCLevel>(QRCodeECCLevel.Values)
                     };
-
-            return result;
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
 
         protected virtual SerialPort InitializeSerialPort()
         {
-            SerialPort port = new SerialPort(Configuration.PortName, Configuration.BaudRate, System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One);
+            SerialPort port = new SerialPort(Configuration.PortName, Configuration.BaudRate, Parity.None, 8, StopBits.One);
             port.DtrEnable = Configuration.DtrEnable;
             port.ReadTimeout = Configuration.CommandTimeout;
             port.Open();
@@ -66,9 +66,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
 
             try
             {
-                byte result = ReadByte();
-                var bitArray = BinaryHelper.ToBitArray(result);
-                return bitArray;
+                return BinaryHelper.ToBitArray(ReadByte());
             }
             catch (EndOfStreamException)
             {
