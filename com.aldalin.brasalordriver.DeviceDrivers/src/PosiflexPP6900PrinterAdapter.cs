@@ -141,7 +141,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
             characterNormalWidth = (byte)(configuration.Use80mmPaper ? 12 : 8);
             characterNormalHeight = (byte)(configuration.Use80mmPaper ? 24 : 16);
             lineSpacing = (byte)(configuration.Use80mmPaper ? 0 : 50);
-            actualFont = (PosiflexPP6900Font)(configuration.Use80mmPaper ? 48 : 49);
+            actualFont = configuration.Use80mmPaper ? PosiflexPP6900Font.A : PosiflexPP6900Font.B;
 
             // Initialization comes first because it resets any settings sent before it. Everything
             // after it reapplies the layout.
@@ -278,8 +278,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
         /// </summary>
         public virtual void PrintGraphic(IGraphic graphic)
         {
-            var normalizedGraphic = graphic.Normalize(GetGraphicLineWidth());
-            var lines = normalizedGraphic.ToArray();
+            var lines = graphic.Normalize(GetGraphicLineWidth()).ToArray();
 
             // An empty graphic makes Max throw InvalidOperationException.
             var imageWidth = lines.Max(x => x.Length);
@@ -307,17 +306,15 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
         /// QR scales are limited to the largest module width this printer accepts, which is 8. All
         /// ECC levels are offered.
         /// </summary>
-        public Compabilities GetCompabilities()
+        public Capabilities GetCapabilities()
         {
-            var result =
-                new Compabilities
+            return
+                new Capabilities
                     {
                         QRCodeScales =
                             new HashSet<QRCodeScale>(QRCodeScale.Values.Where(x => x.Value <= MAX_QRCODE_SCALE_VALUE)),
                         QRCodeECCLevels = new HashSet<QRCodeECCLevel>(QRCodeECCLevel.Values)
                     };
-
-            return result;
         }
 
         /// <summary>
@@ -333,13 +330,13 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
 
         /// <summary>
         /// The scale and ECC level codes must parse as names of the device enums. Scales above
-        /// MAX_QRCODE_SCALE_VALUE are not offered by GetCompabilities. The 10 dot rows fed at the
+        /// MAX_QRCODE_SCALE_VALUE are not offered by GetCapabilities. The 10 dot rows fed at the
         /// end separate the code from the next line.
         /// </summary>
         public void PrintQRCode(byte[] data, QRCodeECCLevel eccLevel, QRCodeScale scale)
         {
             var pp6900Scale = EnumHelper.Parse<PosiflexPP6900QRCodeModuleWidth>(scale.Code);
-            var pp6900ECCLevel = EnumHelper.Parse<PosiflexPP6900QRCodeErrorCorrecrionLevel>(eccLevel.Code);
+            var pp6900ECCLevel = EnumHelper.Parse<PosiflexPP6900QRCodeErrorCorrectionLevel>(eccLevel.Code);
 
             DeviceDriver.SelectJustification(PosiflexPP6900Justification.Centering);
             DeviceDriver.PrintQRCode(PosiflexPP6900QRCodeModel.Model2, pp6900Scale, pp6900ECCLevel, data);

@@ -33,12 +33,12 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
             this.Configuration = configuration;
             // The port is created and opened on first access through the cache. An open failure
             // surfaces on the first command sent.
-            this.SerialPortCache = new DataCache<SerialPort>(() => this.openedSerialPort = this.InializeSerialPort());
+            this.SerialPortCache = new DataCache<SerialPort>(() => this.openedSerialPort = this.InitializeSerialPort());
         }
 
-        protected virtual SerialPort InializeSerialPort()
+        protected virtual SerialPort InitializeSerialPort()
         {
-            SerialPort port = new SerialPort(Configuration.PortName, Configuration.BaudRate, System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One);
+            SerialPort port = new SerialPort(Configuration.PortName, Configuration.BaudRate, Parity.None, 8, StopBits.One);
             port.DtrEnable = Configuration.DtrEnable;
             port.ReadTimeout = Configuration.CommandTimeout;
             port.Open();
@@ -66,9 +66,7 @@ namespace com.aldalin.brasalordriver.DeviceDrivers.Drivers.Printers.POSIFLEX.PP6
 
             try
             {
-                byte result = ReadByte();
-                var bitArray = BinaryHelper.ToBitArray(result);
-                return bitArray;
+                return BinaryHelper.ToBitArray(ReadByte());
             }
             catch (EndOfStreamException)
             {
