@@ -19,7 +19,7 @@ namespace com.aldalin.brasalor.Commons.Reflections
         {
             // Assembly attributes are looked up without inheritance. The result is null when the
             // attribute is absent.
-            return FETCH_ATTRIBUTE<T>(source);
+            return FetchAttribute<T>(source);
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace com.aldalin.brasalor.Commons.Reflections
         {
             // When inherit is left null, the Inherited flag from T's AttributeUsage decides
             // whether base classes are searched. An explicit value overrides it.
-            return FETCH_ATTRIBUTE<T>(source, inherit ?? FETCH_ATTRIBUTE_USAGE_OF<T>().Inherited);
+            return FetchAttribute<T>(source, inherit ?? FetchAttributeUsageOf<T>().Inherited);
         }
 
         /// <summary>
@@ -42,21 +42,21 @@ namespace com.aldalin.brasalor.Commons.Reflections
         /// <typeparam name="T">Tipo de atributo a ser verificado</typeparam>
         /// <returns>Regras de utilização do atributo <typeparamref name="T"/></returns>
         /// <exception cref="ArgumentException"/>
-        private static AttributeUsageAttribute FETCH_ATTRIBUTE_USAGE_OF<T>()
+        private static AttributeUsageAttribute FetchAttributeUsageOf<T>()
             where T : Attribute
         {
             // Base classes of T are searched too, so a derived attribute type without its own
             // AttributeUsage takes its base's rules.
-            return FETCH_ATTRIBUTE<AttributeUsageAttribute>(typeof(T), true) ?? throw new ArgumentException();
+            return FetchAttribute<AttributeUsageAttribute>(typeof(T), true) ?? throw new ArgumentException();
         }
 
-        private static T FETCH_ATTRIBUTE<T>(this Assembly source)
+        private static T FetchAttribute<T>(this Assembly source)
             where T : Attribute
         {
             return (T)Attribute.GetCustomAttribute(source, typeof(T), inherit: false);
         }
 
-        private static T FETCH_ATTRIBUTE<T>(this Type source, bool inherit)
+        private static T FetchAttribute<T>(this Type source, bool inherit)
             where T : Attribute
         {
             // Returns null when absent. More than one matching instance makes GetCustomAttribute
