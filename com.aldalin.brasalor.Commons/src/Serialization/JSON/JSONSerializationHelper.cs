@@ -38,9 +38,9 @@ namespace com.aldalin.brasalor.Commons.Serialization.JSON
         {
             // Only true changes anything. False keeps the default compact output, with no line
             // breaks or indentation.
-            switch (useFormating)
+            if (useFormating)
             {
-                case true: SerializerSettings.Formatting = Formatting.Indented; break;
+                SerializerSettings.Formatting = Formatting.Indented;
             }
         }
 
@@ -64,7 +64,7 @@ namespace com.aldalin.brasalor.Commons.Serialization.JSON
         /// <returns>Entidade de retorno</returns>
         public T Deserialize<T>(string serializedEntity)
         {
-            return (T)(object)JsonConvert.DeserializeObject(serializedEntity, typeof(T), this.SerializerSettings);
+            return (T)JsonConvert.DeserializeObject(serializedEntity, typeof(T), this.SerializerSettings);
         }
 
         /// <summary>
