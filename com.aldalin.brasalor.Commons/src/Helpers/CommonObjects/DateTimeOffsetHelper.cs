@@ -136,10 +136,9 @@ namespace com.aldalin.brasalor.Commons.Helpers.CommonObjects
             // follows the instant whatever the offset was. Seven fraction digits keep every
             // 100-nanosecond tick, so reading it back loses nothing. The offset after '@' is kept
             // only to restore the local view. For example, offset -05:30 becomes "-05:30".
-            String /* internal order sensitive 'DateTime' format with 'TimeZoneInfo.Utc' 'DateTimeKind' */ formattedDateTime = DateTimeHelper.ToStringInvariant(source.UtcDateTime, INTERNAL_ORDERED_TIMESTAMP_FORMAT), /* internal order sensitive 'TimeZoneInfo' offset format */ formattedTimeZoneInfoOffset = TimeSpanHelper.ToSignedShortTimeString(source.Offset);
             // '@' appears in neither the timestamp format nor the offset text, so the parser can
             // split on it.
-            return formattedDateTime + "@" + formattedTimeZoneInfoOffset;
+            return DateTimeHelper.ToStringInvariant(source.UtcDateTime, INTERNAL_ORDERED_TIMESTAMP_FORMAT) + "@" + TimeSpanHelper.ToSignedShortTimeString(source.Offset);
         }
 
         /// <summary>
@@ -149,7 +148,7 @@ namespace com.aldalin.brasalor.Commons.Helpers.CommonObjects
         /// <returns>An object that is equivalent to the date and time contained in 's', as specified by 'format'.</returns>
         public static DateTimeOffset ParseUTCBasedTimestamp(string source)
         {
-            string[] split = StringSplitExtensions.Split(source, '@', StringSplitOptions.RemoveEmptyEntries); // <== FormatException by 'source' detail(ex: 'split.Length != 2').
+            string[] split = StringSplitExtensions.Split(source, '@', StringSplitOptions.RemoveEmptyEntries);
             switch (split.Length)
             {
                 case 2:
@@ -165,7 +164,7 @@ namespace com.aldalin.brasalor.Commons.Helpers.CommonObjects
                     {
                         // Any part count other than two ends here, including text with a second
                         // '@'.
-                        throw new FormatException(/* exception source */ string.Format("Input string '{0}' was not in the correct format.", source));
+                        throw new FormatException(string.Format("Input string '{0}' was not in the correct format.", source));
                     }
             }
         }
@@ -287,21 +286,19 @@ namespace com.aldalin.brasalor.Commons.Helpers.CommonObjects
             // After trimming, the first character must be '+' or '-'. Text that is empty after
             // trimming fails at the index before any FormatException can be raised.
             string trimmedSource = source.Trim();
-            char signCharacter = trimmedSource[0];
-            TimeSpanSign signCharacterParseResult = ParseSignCharacter(signCharacter);
-            string actualTimeSpanText = trimmedSource.Substring(1); // except sign character..
-            TimeSpan parsedShortTimeString = ParseShortTimeString(actualTimeSpanText);
-            switch (signCharacterParseResult)
+            TimeSpanSign sign = ParseSignCharacter(trimmedSource[0]);
+            TimeSpan magnitude = ParseShortTimeString(trimmedSource.Substring(1));
+            switch (sign)
             {
                 case TimeSpanSign.Negative:
                     {
                         // The text after the sign is parsed as a magnitude, so a negative value is
                         // made by negating it.
-                        return -parsedShortTimeString;
+                        return -magnitude;
                     }
                 case TimeSpanSign.Positive:
                     {
-                        return parsedShortTimeString;
+                        return magnitude;
                     }
                 default:
                     {
