@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
-using System.Runtime.CompilerServices;
 
 namespace com.aldalin.brasalor.Commons.Helpers.CommonObjects
 {
