@@ -38,9 +38,9 @@ namespace com.aldalin.brasalor.Commons.ParameterStrings
             var result = new T();
             if (defaults != null)
             {
-                foreach (var value in defaults)
+                foreach (var entry in defaults)
                 {
-                    Set(result, value.Key, value.Value);
+                    Set(result, entry.Key, entry.Value);
                 }
             }
 
