@@ -203,7 +203,7 @@ namespace com.aldalin.brasalor.Commons.Helpers.CommonObjects
         /// </summary>
         private enum TimeSpanSign
         {
-            Positive = default(int),
+            Positive = 0,
             Negative,
         }
 
