@@ -80,18 +80,18 @@ namespace RenreNia
         {
             try
             {
-                bool flag = false;
+                bool portFound = false;
                 // A ManagementException from the WMI query is returned as text by the catch below.
                 // Other exceptions propagate.
                 foreach (string portName in PortInfo.FindComPorts())
                 {
                     if (ComName.Trim().Equals(portName))
                     {
-                        flag = true;
+                        portFound = true;
                         break;
                     }
                 }
-                if (flag)
+                if (portFound)
                 {
 
                     this.port_schema = port_schema;
@@ -122,7 +122,7 @@ namespace RenreNia
             // come from the caller.
             serialDataIn = new System.IO.Ports.SerialPort(ComName, BaudRate, Parity.None, DataBits, StopBits.One);
                         
-            string tempResponse = "NULL";
+            string encryptedRequest = "NULL";
             string tmpweightValue = "";
             string weightKeyPayload = "weight";
             string imageFront = null;
@@ -171,7 +171,7 @@ namespace RenreNia
                 {
                     while (!found && serialRetry<100)
                     {
-                        weightValue = SerialPortReceivedEventHandler(ComName);
+                        weightValue = ReadWeightFrame(ComName);
                         System.Threading.Thread.Sleep(200);
                         serialRetry++;
                     }
@@ -185,18 +185,18 @@ namespace RenreNia
                     // The scale reading is divided by 1000, so "12340" becomes 12.34.
                     // Convert.ToString uses the current culture, so the decimal separator may be a
                     // comma.
-                    double t = (double)(1.0*Convert.ToDouble(weightValue)) / 1000;
-                    tmpweightValue = ""+ Convert.ToString(t);
+                    double weight = (double)(1.0*Convert.ToDouble(weightValue)) / 1000;
+                    tmpweightValue = ""+ Convert.ToString(weight);
                     // A zero weight is only logged here; the request is not stopped at this point.
-                    if(t==0 )
+                    if(weight==0 )
                     {
                         Console.WriteLine("Weight is ZERO, Please try again! DMGWEIGHT = " + weightValue);
                     }
                 }
-                catch (Exception q)
+                catch (Exception ex)
                 {
                     tmpweightValue = "0";
-                    Console.WriteLine("Weight is ZERO, Error Occured DMGWEIGHT = "+weightValue+", Error: "+q.Message);
+                    Console.WriteLine("Weight is ZERO, Error Occured DMGWEIGHT = "+weightValue+", Error: "+ex.Message);
                 }
 
                 // The payload key depends on the request type: "weight" when confirming,
@@ -221,7 +221,7 @@ namespace RenreNia
             }    
             // Encryption runs before the image and weight checks below. Requests rejected by those
             // checks are still encrypted, but never sent.
-            tempResponse = MakeEncoding(input_str,key);
+            encryptedRequest = MakeEncoding(input_str,key);
             if (IncludeCameraImages)
             {
                 // Rejected locally with status 501, without contacting the server.
@@ -236,7 +236,7 @@ namespace RenreNia
             }
             // A failed post yields "", which still goes to the decoder. Decoder errors come back
             // as their message text.
-            string tempServerResponse = sendRequestToServer(tmpServerUrl, tempResponse, weighbridgeNo);
+            string tempServerResponse = sendRequestToServer(tmpServerUrl, encryptedRequest, weighbridgeNo);
             string decodedResponse = MakeDecoding(tempServerResponse, key);
             Console.WriteLine("PAYLOAD = " + input_str);
             Console.WriteLine("DECODED RESPOSNSE = " + decodedResponse);
@@ -247,7 +247,7 @@ namespace RenreNia
        /// Called directly by the read loop, not from a DataReceived event. Reads exactly del3
        /// bytes, looping because Read may return fewer bytes than requested.
        /// </summary>
-       private string SerialPortReceivedEventHandler(string ComName)
+       private string ReadWeightFrame(string ComName)
         {
 
             if (!serialDataIn.IsOpen)
@@ -291,25 +291,25 @@ namespace RenreNia
         /// </summary>
         private string MakeCalc(byte[] serialData, int port_schema, string del1, string del2)
         {
-            string tmpUnits = System.Text.Encoding.UTF8.GetString(serialData, 0, serialData.Length);
-            tmpUnits= System.Text.RegularExpressions.Regex.Replace(tmpUnits, @"[^0-9]+", "æ").Trim();
+            string frameText = System.Text.Encoding.UTF8.GetString(serialData, 0, serialData.Length);
+            frameText= System.Text.RegularExpressions.Regex.Replace(frameText, @"[^0-9]+", "æ").Trim();
             // del2 is one more than the number of trailing digits to drop under schema 10. "3"
             // drops 2 digits, so "012345" becomes "0123". Values of "1", below 1 or non-numeric
             // drop none.
-            int del2_int = 0;
+            int digitsToDrop = 0;
             if (del2 == "1")
-                del2_int = 0;
+                digitsToDrop = 0;
             else
             {
                 try
                 {
-                    del2_int = Convert.ToInt32(del2) - 1;
-                    if (del2_int < 0)
-                        del2_int = 0;
+                    digitsToDrop = Convert.ToInt32(del2) - 1;
+                    if (digitsToDrop < 0)
+                        digitsToDrop = 0;
                 }
                 catch (Exception)
                 {
-                    del2_int = 0;
+                    digitsToDrop = 0;
                 }
             }
 
@@ -317,29 +317,29 @@ namespace RenreNia
               string weightValueTemp = "00000";
               // This five-slot array is used only when there is no 'æ'; otherwise it is replaced
               // by the Split result.
-              string[] splitByÆ = new string[5];
+              string[] pieces = new string[5];
               int weightTemp = 0;
               int final_weight = 0;
             try {
 
-                if (tmpUnits.IndexOf("æ") < 0)
-                    splitByÆ[0] = tmpUnits;
+                if (frameText.IndexOf("æ") < 0)
+                    pieces[0] = frameText;
                 else
-                    splitByÆ = tmpUnits.Split('æ');
+                    pieces = frameText.Split('æ');
 
-                foreach (string tempWIEMVAL in splitByÆ)
+                foreach (string piece in pieces)
                 {
                     // Null slots and pieces shorter than two characters are skipped.
-                    if(tempWIEMVAL != null && tempWIEMVAL.Length>=2)
+                    if(piece != null && piece.Length>=2)
                     { 
-                    weightValueTemp = System.Text.RegularExpressions.Regex.Match(tempWIEMVAL, @"\d+").Value; 
+                    weightValueTemp = System.Text.RegularExpressions.Regex.Match(piece, @"\d+").Value; 
                     // port_schema 10 drops trailing digits, and 100 reverses the digits ("00521"
                     // becomes "12500"). Any other value uses the digits as read.
                     if (port_schema == 10)
                     {
-                        // If del2_int exceeds the piece length, Substring throws and the whole
+                        // If digitsToDrop exceeds the piece length, Substring throws and the whole
                         // result falls back to "00000".
-                        weightValueTemp = weightValueTemp.Substring(0, weightValueTemp.Length - Convert.ToInt32(del2_int));
+                        weightValueTemp = weightValueTemp.Substring(0, weightValueTemp.Length - Convert.ToInt32(digitsToDrop));
                     }
                     if (port_schema == 100)
                     {
@@ -356,10 +356,10 @@ namespace RenreNia
                 weightResult = final_weight.ToString();
 
             }
-            catch (Exception f)
+            catch (Exception ex)
             {
                 weightResult = "00000";
-                Console.WriteLine("Weight is ZERO, Error " + f.Message);
+                Console.WriteLine("Weight is ZERO, Error " + ex.Message);
             }
 
 
@@ -440,7 +440,7 @@ namespace RenreNia
 
         #region Image Capturing,conversion for Color Check as well as Size Check
         //IMAGE CAPTURE
-        private string captureImage(string rtsp1,ImageFormat format,bool openCVFlag,bool frontImage)
+        private string captureImage(string streamUrl,ImageFormat format,bool openCVFlag,bool frontImage)
         {
             // Returns base64 image data. Returns "NULL" when the URL host is outside 192.168.x.x,
             // or "IMAGES NOT CAPTURED" when no frame arrives or anything throws.
@@ -449,9 +449,9 @@ namespace RenreNia
                 Console.WriteLine("opencv flag=" + openCVFlag.ToString());
                 // A hostname or non-numeric host makes IsInLocalNet throw. The outer catch turns
                 // that into "IMAGES NOT CAPTURED".
-                if (!IsInLocalNet(rtsp1))
+                if (!IsInLocalNet(streamUrl))
                 {
-                    MessageBox.Show(rtsp1 + " is not in Local LAN");
+                    MessageBox.Show(streamUrl + " is not in Local LAN");
                     return "NULL";
                 }
                 Bitmap currentFrame = null;
@@ -464,7 +464,7 @@ namespace RenreNia
                     using (OpenCvSharp.Mat bitmapFrame = new OpenCvSharp.Mat())
                     using (VideoCapture stream = new VideoCapture())
                     {
-                        stream.Open(rtsp1);
+                        stream.Open(streamUrl);
                         k = 0;
                         if (stream.IsOpened())
                         {
@@ -486,17 +486,17 @@ namespace RenreNia
                     try
                     {
                         // Needs the Form1 window from PlayerInitialize open in this process.
-                        // Without it f is null, the exception is only logged, and no frame is
+                        // Without it window is null, the exception is only logged, and no frame is
                         // captured.
-                        Form1 f = (Form1)(System.Windows.Forms.Application.OpenForms["Form1"]);
+                        Form1 window = (Form1)(System.Windows.Forms.Application.OpenForms["Form1"]);
                         StreamPlayerControl streamPlayerControl;
                         if (frontImage)
                         {
-                            streamPlayerControl = f.front;
+                            streamPlayerControl = window.front;
                         }
                         else
                         {
-                            streamPlayerControl = f.rear;
+                            streamPlayerControl = window.rear;
                         }
                          
                         k = 0;
@@ -519,7 +519,7 @@ namespace RenreNia
                 }
                 if (currentFrame != null)
                 {
-                    return conversion(currentFrame,format);
+                    return EncodeImage(currentFrame,format);
                 }
                 else
                 {
@@ -537,25 +537,25 @@ namespace RenreNia
         /// to bring it into 100–500 KB (PNG is kept as encoded). Returns base64 whatever the final
         /// size.
         /// </summary>
-        private string conversion(Bitmap inputBitmap, ImageFormat format)
+        private string EncodeImage(Bitmap inputBitmap, ImageFormat format)
         {
             long lowerImageKBLimit = 100;
             long maxImageKBLimit = 500;
             using (Bitmap capturedBitmap = inputBitmap)
             {
-                inputBitmap = changeBlackAndWhite(capturedBitmap);
+                inputBitmap = ToGrayscale(capturedBitmap);
             }
-            MemoryStream Mstream = new MemoryStream();
-            inputBitmap.Save(Mstream, format);
+            MemoryStream imageStream = new MemoryStream();
+            inputBitmap.Save(imageStream, format);
             inputBitmap.Dispose();
             // Integer division truncates, so 102,399 bytes counts as 99 KB.
-            long actualImageKB = (Mstream.Length / 1024);
+            long actualImageKB = (imageStream.Length / 1024);
             int k = 0;
             if (actualImageKB > lowerImageKBLimit && actualImageKB < maxImageKBLimit)
             {
                 //convert bitmap stream to base64 and return
-                Convert.ToBase64String(Mstream.ToArray());
-                return Convert.ToBase64String(Mstream.ToArray());
+                Convert.ToBase64String(imageStream.ToArray());
+                return Convert.ToBase64String(imageStream.ToArray());
             }
             while ((actualImageKB < lowerImageKBLimit || actualImageKB > maxImageKBLimit) && k < 5 && format.Equals(ImageFormat.Jpeg))
             {
@@ -563,24 +563,24 @@ namespace RenreNia
                 if (actualImageKB < lowerImageKBLimit)
                 {
                     //Increase image quality
-                    Mstream = IncreaseImageQuality(Mstream.ToArray(), lowerImageKBLimit * 1024, format);
+                    imageStream = IncreaseImageQuality(imageStream.ToArray(), lowerImageKBLimit * 1024, format);
                 }
                 else if (actualImageKB > maxImageKBLimit)
                 {
                     //Decrease image quality
-                    Mstream = DecreaseImageQuality(Mstream.ToArray(), maxImageKBLimit * 1024, format);
+                    imageStream = DecreaseImageQuality(imageStream.ToArray(), maxImageKBLimit * 1024, format);
                 }
-                actualImageKB = (Mstream.Length / 1024);
+                actualImageKB = (imageStream.Length / 1024);
             }
-            String finalStr= Convert.ToBase64String(Mstream.ToArray());
-            Mstream.Flush();
+            String finalStr= Convert.ToBase64String(imageStream.ToArray());
+            imageStream.Flush();
             return finalStr;
         }    
 
        //IsPrivateIP
-        private bool IsInLocalNet(string ip)
+        private bool IsInLocalNet(string streamUrl)
         {
-            var url = new Uri(ip);
+            var url = new Uri(streamUrl);
             int[] ipbytes = url.Host.Split(new[] { "." }, StringSplitOptions.RemoveEmptyEntries).Select(s=>Int32.Parse(s)).ToArray();
             if (ipbytes[0]==192 && ipbytes[1]==168)
             {
@@ -594,14 +594,14 @@ namespace RenreNia
         #endregion Image Capturing,conversion for Color Check as well as Size Check
 
         /// Little Functions
-        private static MemoryStream DecreaseImageQuality(byte[] input, long targetSizeKB, ImageFormat format)
+        private static MemoryStream DecreaseImageQuality(byte[] input, long targetSizeBytes, ImageFormat format)
         {
             // Re-encodes as JPEG from quality 90 down in steps of 5, stopping at or under the
             // target or after quality 0. The target is in bytes, since the caller passes the limit
             // times 1024.
             Bitmap tempImageHolder = new Bitmap(new MemoryStream(input));
             MemoryStream tempholderStream = new MemoryStream();
-            long stmSt = 0;
+            long encodedSize = 0;
             int k = 90;
             do
             {
@@ -610,21 +610,21 @@ namespace RenreNia
                 eps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)k);
                 ImageCodecInfo ici = GetEncoderInfo("image/jpeg");
                 tempImageHolder.Save(tempholderStream, ici, eps);
-                stmSt = tempholderStream.Length;
+                encodedSize = tempholderStream.Length;
                 k -= 5;
-            } while (stmSt > targetSizeKB && k >= 0);
+            } while (encodedSize > targetSizeBytes && k >= 0);
             tempholderStream.Seek(0, System.IO.SeekOrigin.Begin);
             tempImageHolder.Dispose();
             return tempholderStream;
         }
 
-        private static MemoryStream IncreaseImageQuality(byte[] input, long targetSizeKB, ImageFormat format)
+        private static MemoryStream IncreaseImageQuality(byte[] input, long targetSizeBytes, ImageFormat format)
         {
             // Re-encodes as JPEG from quality 90 up in steps of 5 to 100, stopping once the size
             // reaches the target in bytes.
             Bitmap tempImageHolder = new Bitmap(new MemoryStream(input));
             MemoryStream tempholderStream = new MemoryStream();
-            long stmSt = 0;
+            long encodedSize = 0;
             int k = 90;
             do
             {
@@ -633,9 +633,9 @@ namespace RenreNia
                 eps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)k);
                 ImageCodecInfo ici = GetEncoderInfo("image/jpeg");
                 tempImageHolder.Save(tempholderStream, ici, eps);
-                stmSt = tempholderStream.Length;
+                encodedSize = tempholderStream.Length;
                 k+=5;
-            } while (stmSt < targetSizeKB && k <= 100);
+            } while (encodedSize < targetSizeBytes && k <= 100);
             tempholderStream.Seek(0, System.IO.SeekOrigin.Begin);
             tempImageHolder.Dispose();
             return tempholderStream;
@@ -660,7 +660,7 @@ namespace RenreNia
             return null;
         }
 
-        private Bitmap changeBlackAndWhite(Bitmap sourceImage)
+        private Bitmap ToGrayscale(Bitmap sourceImage)
         {
             // make an empty bitmap the same size as scrBitmap 
             Bitmap newBitmap = new Bitmap(sourceImage.Width, sourceImage.Height);

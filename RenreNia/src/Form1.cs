@@ -56,9 +56,9 @@ namespace RenreNia
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (c != null))
+            if (disposing && (components != null))
             {
-                c.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -179,7 +179,7 @@ namespace RenreNia
         #endregion
 
         
-        private System.ComponentModel.IContainer c;
+        private System.ComponentModel.IContainer components;
         private Label label1;
         private Label label2;
         private SplitContainer splitContainer1;

@@ -10,12 +10,12 @@ public class Initplayer:DornedexPlayer
     {
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
-        Form1 r = new Form1(rtsp1, rtsp2);
-        playerForm=r;
+        Form1 window = new Form1(rtsp1, rtsp2);
+        playerForm=window;
         // Application.Run blocks until the window closes. Only then does it set TopMost and return
         // true.
-        Application.Run(r);
-        r.TopMost=true;
+        Application.Run(window);
+        window.TopMost=true;
         return true;
     }
     }
