@@ -185,8 +185,8 @@ namespace RenreNia
                     // The scale reading is divided by 1000, so "12340" becomes 12.34.
                     // Convert.ToString uses the current culture, so the decimal separator may be a
                     // comma.
-                    double weight = (double)(1.0*Convert.ToDouble(weightValue)) / 1000;
-                    tmpweightValue = ""+ Convert.ToString(weight);
+                    double weight = Convert.ToDouble(weightValue) / 1000;
+                    tmpweightValue = Convert.ToString(weight);
                     // A zero weight is only logged here; the request is not stopped at this point.
                     if(weight==0 )
                     {
@@ -339,7 +339,7 @@ namespace RenreNia
                     {
                         // If digitsToDrop exceeds the piece length, Substring throws and the whole
                         // result falls back to "00000".
-                        weightValueTemp = weightValueTemp.Substring(0, weightValueTemp.Length - Convert.ToInt32(digitsToDrop));
+                        weightValueTemp = weightValueTemp.Substring(0, weightValueTemp.Length - digitsToDrop);
                     }
                     if (port_schema == 100)
                     {
@@ -378,7 +378,6 @@ namespace RenreNia
         /// </summary>
         private string sendRequestToServer(string requestServerUrl, string encString, string weighbridgeNo)
         {
-            string url = requestServerUrl;
             NameValueCollection col = new System.Collections.Specialized.NameValueCollection();
             try
             {
@@ -389,7 +388,7 @@ namespace RenreNia
                 col["weighbridgeNo"] = weighbridgeNo;
                 col["providerId"] = providerID;
 
-                byte[] responseArray = wc.UploadValues(url, col);
+                byte[] responseArray = wc.UploadValues(requestServerUrl, col);
                 return System.Text.Encoding.Default.GetString(responseArray);
             }
             catch (Exception ex)
@@ -418,13 +417,11 @@ namespace RenreNia
 
         private string MakeDecoding(string encString, string privateKey)
         {
-            String ret;
             if (encString != null)
             {
                 try
 
-                { ret = DMGENCODEDECODE.DMGNewDecode(encString, privateKey);
-                    return ret;
+                { return DMGENCODEDECODE.DMGNewDecode(encString, privateKey);
                 }
                 catch (Exception er)
                 {
@@ -554,7 +551,6 @@ namespace RenreNia
             if (actualImageKB > lowerImageKBLimit && actualImageKB < maxImageKBLimit)
             {
                 //convert bitmap stream to base64 and return
-                Convert.ToBase64String(imageStream.ToArray());
                 return Convert.ToBase64String(imageStream.ToArray());
             }
             while ((actualImageKB < lowerImageKBLimit || actualImageKB > maxImageKBLimit) && k < 5 && format.Equals(ImageFormat.Jpeg))
