@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 
+using com.aldalin.brasalor.CryptoCore.Checking;
 using com.aldalin.brasalor.CryptoCore.EDocument.Checker;
 
 namespace com.aldalin.brasalor.CryptoCore.Helpers
@@ -89,12 +90,12 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 			// both fail.
 			if (IsFailedStatus(BuildCertificatesChain))
 			{
-				return new ItemCheckingResult("WARNING", 20, "Не смогли найти доверенного корневого сертификата");
+				return new ItemCheckingResult(StatusCodes.WARNING, MessageCodesRepository.RootCertificateNotFound, "Не смогли найти доверенного корневого сертификата");
 			}
 
 			if (IsFailedStatus(VerifySignaturesInCertificateChain))
 			{
-				return new ItemCheckingResult("FAILED", 21, "Подпись сертификата признана не валидной");
+				return new ItemCheckingResult(StatusCodes.FAILED, MessageCodesRepository.CertificateSignatureNotValid, "Подпись сертификата признана не валидной");
 			}
 
 			return new ItemCheckingResult( ValidationSuccess);
@@ -103,7 +104,7 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 		public ItemCheckingResult GetExpirationValid()
 		{
 			if (IsFailedStatus(CheckExpiringInCertificateChain))
-				return new ItemCheckingResult("FAILED", 40, "На момент подписания документа срок действия сертификата истек или не наступил");
+				return new ItemCheckingResult(StatusCodes.FAILED, MessageCodesRepository.CertificateExparationTimeNotValid, "На момент подписания документа срок действия сертификата истек или не наступил");
 			return new ItemCheckingResult(ValidationSuccess);
 		}
 
@@ -112,11 +113,11 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 			// A revoked certificate is checked first, so failure 50 takes precedence over warning
 			// 51 for CRL processing problems.
 			if (IsFailedStatus(SeekCheckingCertificateInCrlData))
-				return new ItemCheckingResult("FAILED", 50, "На момент подписания документа сертификат был отозван");
+				return new ItemCheckingResult(StatusCodes.FAILED, MessageCodesRepository.CertificateRevocated, "На момент подписания документа сертификат был отозван");
 
 			if (IsFailedStatus(ReadFullCrl) || IsFailedStatus(BuildCertificatesChainForFullCrl) || IsFailedStatus(RootCertificateForFullCrlAndCheckingCertificateMustBeOne) ||
 				IsFailedStatus(CheckFullCrlSignatures) || IsFailedStatus(CheckCertificatesChainInFullCrl))
-				return new ItemCheckingResult("WARNING", 51, "Не смогли произвести проверку отзыва для сертификата");
+				return new ItemCheckingResult(StatusCodes.WARNING, MessageCodesRepository.CertificateRevocationUnknown, "Не смогли произвести проверку отзыва для сертификата");
 
 			return new ItemCheckingResult(ValidationSuccess);
 		}

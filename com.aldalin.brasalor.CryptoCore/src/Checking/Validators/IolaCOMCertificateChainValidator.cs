@@ -58,7 +58,7 @@ namespace com.aldalin.brasalor.CryptoCore.Checking.Validators
             if (DoesNeedCheckAuthority())
             {
                 if (Certificate.DoesNotHasUsageFlag(X509KeyUsageFlags.DigitalSignature))
-                    return new ItemCheckingResult(StatusCodes.FAILED, 31, "Сертификат не предназначен для подписи");
+                    return new ItemCheckingResult(StatusCodes.FAILED, MessageCodesRepository.CertificateUsageHasNotDigitalSignature, "Сертификат не предназначен для подписи");
             }
             return new ItemCheckingResult(StatusCodes.OK);
         }

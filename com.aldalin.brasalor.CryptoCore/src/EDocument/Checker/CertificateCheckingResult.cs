@@ -13,10 +13,10 @@ namespace com.aldalin.brasalor.CryptoCore.EDocument.Checker
 		/// </summary>
 		public CertificateCheckingResult()
 		{
-			this.IssuerValid = new ItemCheckingResult("NOT_DEFINED");
-			this.AuthorityValid = new ItemCheckingResult("NOT_DEFINED");
-			this.ExpirationValid = new ItemCheckingResult("NOT_DEFINED");
-			this.RevocationValid = new ItemCheckingResult("NOT_DEFINED");
+			this.IssuerValid = new ItemCheckingResult(StatusCodes.NOT_DEFINED);
+			this.AuthorityValid = new ItemCheckingResult(StatusCodes.NOT_DEFINED);
+			this.ExpirationValid = new ItemCheckingResult(StatusCodes.NOT_DEFINED);
+			this.RevocationValid = new ItemCheckingResult(StatusCodes.NOT_DEFINED);
 		}
 	}
 }

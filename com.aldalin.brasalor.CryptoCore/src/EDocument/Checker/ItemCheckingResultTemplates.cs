@@ -1,3 +1,5 @@
+using com.aldalin.brasalor.CryptoCore.Checking;
+
 namespace com.aldalin.brasalor.CryptoCore.EDocument.Checker
 {
 	/// <summary>
@@ -5,7 +7,7 @@ namespace com.aldalin.brasalor.CryptoCore.EDocument.Checker
 	/// </summary>
 	public class ItemCheckingResultTemplates
 	{
-		public static readonly ItemCheckingResult X509ChainBuildFailed = new ItemCheckingResult("FAILED", 60, "Не удалось провести проверку сертификата.\r\nВозможно, необходимый криптопровайдер отсутствует в системе");
-		public static readonly ItemCheckingResult X509ChainBuildSuccess = new ItemCheckingResult("OK");
+		public static readonly ItemCheckingResult X509ChainBuildFailed = new ItemCheckingResult(StatusCodes.FAILED, MessageCodesRepository.X509ChainBuildFailed, "Не удалось провести проверку сертификата.\r\nВозможно, необходимый криптопровайдер отсутствует в системе");
+		public static readonly ItemCheckingResult X509ChainBuildSuccess = new ItemCheckingResult(StatusCodes.OK);
 	}
 }

@@ -155,7 +155,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.Kalkan
                 using (var storeContext = new X509StoreContext())
                 {
                     int result = storeContext.checkByCrl(crl, X509Certificate.FromDER(bioCert));
-                    return result == 1 ? new CertificateValidationResult() : new CertificateValidationResult(50);
+                    return result == 1 ? new CertificateValidationResult() : new CertificateValidationResult(MessageCodesRepository.CertificateRevocated);
                 }
             }
             catch(Exception ex)
