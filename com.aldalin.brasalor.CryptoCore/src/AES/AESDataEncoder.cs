@@ -49,10 +49,10 @@ namespace com.aldalin.brasalor.CryptoCore.AES
             var additionalLength = Padding == PaddingMode.None || Padding == PaddingMode.Zeros || source.Length % 16 != 0 ? 0 : 1;
             var dataLength = (int)((Math.Ceiling(source.Length / 16.0D) + additionalLength) * 16);
             var randomData = GenerateRandomData(dataLength);
-            var firstKey = randomData.Take(16).ToArray();
-            var secondKey = firstKey;
+            var key = randomData.Take(16).ToArray();
+            var iv = key;
 
-            var encodedData = EncryptData(source, Mode, Padding, firstKey, secondKey);
+            var encodedData = EncryptData(source, Mode, Padding, key, iv);
             var result = PerformShuffle(randomData, encodedData);
 
             return result;
@@ -65,12 +65,12 @@ namespace com.aldalin.brasalor.CryptoCore.AES
         /// <returns>Входные данные.</returns>
         public byte[] Decode(byte[] source)
         {
-            var firstData = PerformUnshuffle(source, 0);
-            var secondData = PerformUnshuffle(source, 1);
-            var firstKey = firstData.Take(16).ToArray();
-            var secondKey = firstKey;
+            var randomData = PerformUnshuffle(source, 0);
+            var encodedData = PerformUnshuffle(source, 1);
+            var key = randomData.Take(16).ToArray();
+            var iv = key;
 
-            return DecryptData(secondData, Mode, Padding, firstKey, secondKey);
+            return DecryptData(encodedData, Mode, Padding, key, iv);
         }
 
         /// <summary>

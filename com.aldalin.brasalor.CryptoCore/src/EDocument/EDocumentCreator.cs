@@ -16,9 +16,9 @@ namespace com.aldalin.brasalor.CryptoCore.EDocument
 			cryptoCore = new CryptoCoreImplementation(cryptoProvider);
 		}
 
-		public string CreateEDocument(byte[] documnetData, string documentName)
+		public string CreateEDocument(byte[] documentData, string documentName)
 		{
-			return cryptoCore.CreateEDocument(documnetData, documentName);
+			return cryptoCore.CreateEDocument(documentData, documentName);
 		}
 	}
 }

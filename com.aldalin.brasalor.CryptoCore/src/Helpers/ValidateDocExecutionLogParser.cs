@@ -15,7 +15,7 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 	{
 
 		public const string CheckCertificateAndTime = "check certificate and time";
-		public const string PreapareCheckingCertificate = "prepare checking certificate";
+		public const string PrepareCheckingCertificate = "prepare checking certificate";
 		public const string CheckCertificateStructure = "check certificate structure";
 		public const string BuildCertificatesChain = "build certificates chain";
 		public const string CheckExpiringInCertificateChain = "check expiring in certificate chain";
@@ -29,10 +29,10 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 
 		public const string ValidationSuccess = "OK";
 
-		static readonly string[] ExecusionSteps = new[]
+		static readonly string[] ExecutionSteps = new[]
 		{
 			CheckCertificateAndTime,
-			PreapareCheckingCertificate,
+			PrepareCheckingCertificate,
 			CheckCertificateStructure,
 			BuildCertificatesChainForFullCrl,
 			BuildCertificatesChain,
@@ -55,16 +55,16 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 			// Lines are split on CRLF only.
 			var lines = stringToParse.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
 			
-			foreach (var errorString in lines)
+			foreach (var line in lines)
 			{
 				// At most one step is recorded per line: the first one found in array order (a step
 				// that contains another, such as the chain for the full CRL, comes before it).
-				foreach (var executionStep in ExecusionSteps)
+				foreach (var executionStep in ExecutionSteps)
 				{
-					var indexOfExecusionStep = errorString.IndexOf(executionStep, StringComparison.OrdinalIgnoreCase);
-					if (indexOfExecusionStep > -1)
+					var indexOfExecutionStep = line.IndexOf(executionStep, StringComparison.OrdinalIgnoreCase);
+					if (indexOfExecutionStep > -1)
 					{
-						var result = errorString.Substring(indexOfExecusionStep + executionStep.Length);
+						var result = line.Substring(indexOfExecutionStep + executionStep.Length);
 						// Example: "check full crl signatures - OK" gives status "OK" for
 						// CheckFullCrlSignatures.
 						result = result.TrimStart(' ', '-').Replace("\r", "").Replace("\n", "");
@@ -78,7 +78,7 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 
 		public ItemCheckingResult GetX509ChainValid()
 		{
-			if (IsFailedStatus(CheckCertificateAndTime) || IsFailedStatus(PreapareCheckingCertificate) || IsFailedStatus(CheckCertificateStructure))
+			if (IsFailedStatus(CheckCertificateAndTime) || IsFailedStatus(PrepareCheckingCertificate) || IsFailedStatus(CheckCertificateStructure))
 				return ItemCheckingResultTemplates.X509ChainBuildFailed;
 
 			return new ItemCheckingResult(ValidationSuccess);

@@ -32,10 +32,10 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers.Extensions
 		{
 			if (source.IsNull())
 				return "";
-			var subjectKeyIdentifierExtention = source.Extensions.FindFirst<X509SubjectKeyIdentifierExtension>();
+			var subjectKeyIdentifierExtension = source.Extensions.FindFirst<X509SubjectKeyIdentifierExtension>();
 			// Empty string, not null, when the certificate has no subject key identifier
 			// extension.
-			return subjectKeyIdentifierExtention.IsNotNull() ? subjectKeyIdentifierExtention.SubjectKeyIdentifier : "";
+			return subjectKeyIdentifierExtension.IsNotNull() ? subjectKeyIdentifierExtension.SubjectKeyIdentifier : "";
 		}
 
 		/// <summary>

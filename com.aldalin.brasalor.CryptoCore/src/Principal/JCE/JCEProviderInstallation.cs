@@ -14,14 +14,14 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.JCE
 		/// </summary>
 		public bool CheckInstallation(string minVersion)
 		{
-			if (IsJMVInstalled())
+			if (IsJVMInstalled())
 			{
-				var installed_version_string = GetJVMVersionInstalled();
-				if (installed_version_string.IsEmpty())
+				var installedVersionString = GetJVMVersionInstalled();
+				if (installedVersionString.IsEmpty())
 					return false;
-				var installed_version = new Version(installed_version_string);
-				var min_version = new Version(minVersion);
-				return installed_version >= min_version;
+				var installedVersion = new Version(installedVersionString);
+				var minimumVersion = new Version(minVersion);
+				return installedVersion >= minimumVersion;
 			}
 
 			return false;
@@ -30,7 +30,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.JCE
 		/// <summary>
 		/// JAVA_HOME is tried first; the registry entry of the current version is the fallback.
 		/// </summary>
-		private bool IsJMVInstalled()
+		private bool IsJVMInstalled()
 		{
 			var javaHomePathFromEnv = Environment.GetEnvironmentVariable("JAVA_HOME");
 

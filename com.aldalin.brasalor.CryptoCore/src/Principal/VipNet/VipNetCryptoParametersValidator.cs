@@ -12,8 +12,8 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.VipNet
 		/// </summary>
 		public void Validate(CryptoParameters parameters)
 		{
-			StoreLocation outStoreLocation;
-			if (parameters.StoreLocation.IsEmpty() || !Enum.TryParse(parameters.StoreLocation, true, out outStoreLocation))
+			StoreLocation storeLocation;
+			if (parameters.StoreLocation.IsEmpty() || !Enum.TryParse(parameters.StoreLocation, true, out storeLocation))
 			{
 				throw new Exception("В настройках системы не указан тип хранилища ключевых контейнеров или он указан некорректно.");
 			}

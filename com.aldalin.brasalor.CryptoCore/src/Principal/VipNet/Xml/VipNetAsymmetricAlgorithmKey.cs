@@ -42,9 +42,9 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.VipNet.Xml
 			this.Provider = provider;
 		}
 
-		public VipNetAsymmetricAlgorithmKey(string container, string password, bool useMaschineKeyStore)
+		public VipNetAsymmetricAlgorithmKey(string container, string password, bool useMachineKeyStore)
 		{
-			this.Provider = new VipNetNativeCryptoServiceProvider(container, password, useMaschineKeyStore);
+			this.Provider = new VipNetNativeCryptoServiceProvider(container, password, useMachineKeyStore);
 		}
 
 		/// <summary>

@@ -70,16 +70,16 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.VipNet.Xml
 
 			while (this.KeyInfoEnum.MoveNext())
 			{
-				var keyInfoClause = this.KeyInfoEnum.Current as RSAKeyValue;
-				if (keyInfoClause != null)
+				var rsaKeyValue = this.KeyInfoEnum.Current as RSAKeyValue;
+				if (rsaKeyValue != null)
 				{
-					return keyInfoClause.Key;
+					return rsaKeyValue.Key;
 				}
 
-				var keyInfoClause2 = this.KeyInfoEnum.Current as DSAKeyValue;
-				if (keyInfoClause2 != null)
+				var dsaKeyValue = this.KeyInfoEnum.Current as DSAKeyValue;
+				if (dsaKeyValue != null)
 				{
-					return keyInfoClause2.Key;
+					return dsaKeyValue.Key;
 				}
 
 				// All certificates of one X509Data are queued; the first usable one is returned
