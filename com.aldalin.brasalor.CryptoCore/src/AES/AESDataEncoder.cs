@@ -53,9 +53,8 @@ namespace com.aldalin.brasalor.CryptoCore.AES
             var iv = key;
 
             var encodedData = EncryptData(source, Mode, Padding, key, iv);
-            var result = PerformShuffle(randomData, encodedData);
 
-            return result;
+            return PerformShuffle(randomData, encodedData);
         }
 
         /// <summary>

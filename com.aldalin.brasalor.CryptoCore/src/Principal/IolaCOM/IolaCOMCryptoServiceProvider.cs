@@ -22,11 +22,9 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.IolaCOM
 
         public IolaCOMCryptoServiceProvider()
         {
-            IolaCOM2 iolaObject = (IolaCOM2) Activator.CreateInstance(
+            iolaInstance = (IolaCOM2) Activator.CreateInstance(
                 Type.GetTypeFromCLSID(new Guid("71F25775-2E0C-4111-98DB-6E528BDE1F99")));
-            iolaObject.ProvType = 25;
-
-            iolaInstance = iolaObject;
+            iolaInstance.ProvType = 25;
         }
 
         public ICryptoServiceProvider Init(CryptoParameters parameters)

@@ -16,8 +16,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.IolaCOM
         {
             try
             {
-                object obj = Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("71F25775-2E0C-4111-98DB-6E528BDE1F99")));
-                global::IolaCOM.IolaCOM2 iola = (global::IolaCOM.IolaCOM2)obj;
+                IolaCOM2 iola = (IolaCOM2)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("71F25775-2E0C-4111-98DB-6E528BDE1F99")));
                 return true;
             }catch(Exception)
             {

@@ -17,7 +17,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.JCE
             {
                 if (!ObjectsRepository.ContainsKey(objectKey))
                 {
-                    kz.aldalin.jce.provider.JceCryptoProvider newObject = CreateNewObject(parameters);
+                    JceCryptoProvider newObject = CreateNewObject(parameters);
                     ObjectsRepository.Add(objectKey, newObject);
 
                     return newObject;

@@ -124,9 +124,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.Kalkan
             {
                 var cert = X509Certificate.FromPKCS12(file, this.Parameters.DefaultPIN);
 
-                var result = new X509Certificate2(cert.PEM);
-
-                return result;
+                return new X509Certificate2(cert.PEM);
             }
         }
 

@@ -30,12 +30,9 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.VipNet
         /// </summary>
         static VipNetCryptoServiceProvider()
         {
-            var key = typeof(VipNetAsymmetricAlgorithmKey);
-            CryptoConfig.AddAlgorithm(key, "GOST3410");
-            var hashAlgorithm = typeof(VipNetHashAlgorithm);
-            CryptoConfig.AddAlgorithm(hashAlgorithm, GostXmlDigestMethodUrn, GostXmlDigestMethodUrl);
-            var signatureAlgorithm = typeof(VipNetSignatureDescription);
-            CryptoConfig.AddAlgorithm(signatureAlgorithm, GostXmlSignatureMethodUrn, GostXmlSignatureMethodUrl);
+            CryptoConfig.AddAlgorithm(typeof(VipNetAsymmetricAlgorithmKey), "GOST3410");
+            CryptoConfig.AddAlgorithm(typeof(VipNetHashAlgorithm), GostXmlDigestMethodUrn, GostXmlDigestMethodUrl);
+            CryptoConfig.AddAlgorithm(typeof(VipNetSignatureDescription), GostXmlSignatureMethodUrn, GostXmlSignatureMethodUrl);
             CryptoConfig.AddOID("1.2.643.2.2.19", "GOST3410");
             CryptoConfig.AddOID("1.2.643.2.2.9", GostXmlDigestMethodUrn);
         }

@@ -17,7 +17,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.DosTekCloud.Xml
 	public class DosTekAsymmetricAlgorithmKey : VipNetAsymmetricAlgorithmKey
 	{
 		private X509Certificate2 certificate;
-		private DosTekCryptoProvider dosTekCryptoProvider { get; set; }
+		private readonly DosTekCryptoProvider dosTekCryptoProvider;
 
 		public DosTekAsymmetricAlgorithmKey(VipNetNativeCryptoServiceProvider provider, DosTekCredentials credentials)
 			: base(provider)
