@@ -233,13 +233,13 @@ namespace com.aldalin.brasalor.CryptoCore.Principal {
                 }
 
                 //получаем информацию о ключе
-                var pbData = 0;
-                if (!CryptoApi.CryptGetKeyParam(hKey, CryptoApi.KP_ALGID, null, ref pbData, 0)) {
+                var pcbData = 0;
+                if (!CryptoApi.CryptGetKeyParam(hKey, CryptoApi.KP_ALGID, null, ref pcbData, 0)) {
                     throw new Win32Exception("Произошла ошибка получения параметров ключа");
                 }
 
-                var data = new byte[pbData];
-                if (!CryptoApi.CryptGetKeyParam(hKey, CryptoApi.KP_ALGID, data, ref pbData, 0)) {
+                var data = new byte[pcbData];
+                if (!CryptoApi.CryptGetKeyParam(hKey, CryptoApi.KP_ALGID, data, ref pcbData, 0)) {
                     throw new Win32Exception("Произошла ошибка получения параметров ключа");
                 }
 
@@ -364,16 +364,16 @@ namespace com.aldalin.brasalor.CryptoCore.Principal {
                     throw new Win32Exception("Произошла ошибка получения ключа");
                 }
 
-                var pbData = 0;
+                var pcbData = 0;
 
-                if (!CryptoApi.CryptGetKeyParam(hKey, CryptoApi.KP_CERTIFICATE, null, ref pbData, 0)) {
+                if (!CryptoApi.CryptGetKeyParam(hKey, CryptoApi.KP_CERTIFICATE, null, ref pcbData, 0)) {
                     throw new Win32Exception("Произошла ошибка получения сертификата открытого ключа");
                 }
 
-                var pbPublicKeyCertificate = new byte[pbData];
+                var pbPublicKeyCertificate = new byte[pcbData];
 
                 if (!CryptoApi.CryptGetKeyParam(hKey, CryptoApi.KP_CERTIFICATE, pbPublicKeyCertificate,
-                    ref pbData, 0)) {
+                    ref pcbData, 0)) {
                     throw new Win32Exception("Произошла ошибка получения сертификата открытого ключа");
                 }
 

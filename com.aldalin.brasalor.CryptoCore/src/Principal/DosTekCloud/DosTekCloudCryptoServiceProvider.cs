@@ -33,7 +33,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.DosTekCloud
             reference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
             reference.AddTransform(new XmlDsigC14NTransform());
 
-            DosTekAsymmetricAlgorithmKey dosTekSigningCertificateInfo = new DosTekAsymmetricAlgorithmKey(
+            DosTekAsymmetricAlgorithmKey dosTekSigningKey = new DosTekAsymmetricAlgorithmKey(
                 NativeProvider, 
                 new DosTekCredentials 
                 {
@@ -42,7 +42,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.DosTekCloud
                     Pin = Parameters.DefaultPIN
                 });
 
-            SignedXml signedXml = new SignedXml(xmlDocument) { SigningKey = dosTekSigningCertificateInfo };
+            SignedXml signedXml = new SignedXml(xmlDocument) { SigningKey = dosTekSigningKey };
 
             if (GostXmlSignatureMethodUrl.IsNotEmpty())
             {
@@ -53,7 +53,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.DosTekCloud
             signedXml.ComputeSignature();
 
             KeyInfo keyInfo = new KeyInfo();
-            keyInfo.AddClause(new KeyInfoX509Data(dosTekSigningCertificateInfo.GetCertificate()));
+            keyInfo.AddClause(new KeyInfoX509Data(dosTekSigningKey.GetCertificate()));
             signedXml.KeyInfo = keyInfo;
 
             XmlElement signElement = signedXml.GetXml();
