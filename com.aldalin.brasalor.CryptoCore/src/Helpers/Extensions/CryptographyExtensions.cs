@@ -13,15 +13,15 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers.Extensions
     using X509Extension = System.Security.Cryptography.X509Certificates.X509Extension;
 
     /// <summary>
-    /// Extension методы для имени субъЯекта.
+    /// Extension методы для имени субъекта.
     /// </summary>
     public static class CryptographyExtensions
     {
         /// <summary>
-        /// Возвращает содержимое выбранного параметра сертификата для субъЯекта.
+        /// Возвращает содержимое выбранного параметра сертификата для субъекта.
         /// </summary>
         /// <param name="source">Экземпляр <see cref="X509Certificate2" />.</param>
-        /// <param name="infoType">Векторе <see cref="X509NameType" />.</param>
+        /// <param name="infoType">Тип <see cref="X509NameType" />.</param>
         /// <returns>Содержимое (или null).</returns>
         public static string GetSubjectInfo(this X509Certificate2 source, X509NameType infoType)
         {
@@ -32,7 +32,7 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers.Extensions
         /// Возвращает содержимое выбранного параметра сертификата для издателя.
         /// </summary>
         /// <param name="source">Экземпляр <see cref="X509Certificate2" />.</param>
-        /// <param name="infoType">Векторе <see cref="X509NameType" />.</param>
+        /// <param name="infoType">Тип <see cref="X509NameType" />.</param>
         /// <returns>Содержимое (или null).</returns>
         public static string GetIssuerInfo(this X509Certificate2 source, X509NameType infoType)
         {

@@ -65,7 +65,7 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers.Extensions
 		/// <summary>
 		/// Возвращает сертификат из массива или null, в случае если массив не представляет собой сертификат.
 		/// </summary>
-		/// <param name="source">Массив, из которого необходимо чипечатать сертификат</param>
+		/// <param name="source">Массив, из которого необходимо извлечь сертификат</param>
 		/// <returns>Сертификат, если массив его представляет</returns>
 		public static X509Certificate2 AsX509Certificate(this byte[] source)
 		{
@@ -84,7 +84,7 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers.Extensions
 		}
 
 		/// <summary>
-		/// Вовзращает true, если массив представляет собой сертификат
+		/// Возвращает true, если массив представляет собой сертификат
 		/// </summary>
 		/// <param name="source">Массив, в котором необходимо проверить наличие сертификата</param>
 		/// <returns>True, если массив представляет собой сертификат</returns>

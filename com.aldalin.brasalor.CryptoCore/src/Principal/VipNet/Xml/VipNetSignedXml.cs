@@ -87,7 +87,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.VipNet.Xml
 				var keyInfoX509Data = this.KeyInfoEnum.Current as KeyInfoX509Data;
 				if (keyInfoX509Data != null)
 				{
-					// BuildBagOfCerts - метод из библиотеки .Net. Мы его вызветаем рефлексией,
+					// BuildBagOfCerts - метод из библиотеки .Net. Мы его вызываем рефлексией,
 					// т.к. он недоступен из данного контекста
 					this.X509Collection = this.BuildBagOfCerts(keyInfoX509Data, CertUsageType.Verification);
 					if (this.X509Collection.Count > 0)
