@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 
+using com.aldalin.brasalor.CryptoCore.Checking;
 using com.aldalin.brasalor.CryptoCore.EDocument.Checker;
 
 namespace com.aldalin.brasalor.CryptoCore.Helpers
@@ -14,7 +15,7 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 	{
 
 		public const string CheckCertificateAndTime = "check certificate and time";
-		public const string PreapareCheckingCertificate = "prepare checking certificate";
+		public const string PrepareCheckingCertificate = "prepare checking certificate";
 		public const string CheckCertificateStructure = "check certificate structure";
 		public const string BuildCertificatesChain = "build certificates chain";
 		public const string CheckExpiringInCertificateChain = "check expiring in certificate chain";
@@ -28,10 +29,10 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 
 		public const string ValidationSuccess = "OK";
 
-		static readonly string[] ExecusionSteps = new[]
+		static readonly string[] ExecutionSteps = new[]
 		{
 			CheckCertificateAndTime,
-			PreapareCheckingCertificate,
+			PrepareCheckingCertificate,
 			CheckCertificateStructure,
 			BuildCertificatesChainForFullCrl,
 			BuildCertificatesChain,
@@ -54,16 +55,16 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 			// Lines are split on CRLF only.
 			var lines = stringToParse.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
 			
-			foreach (var errorString in lines)
+			foreach (var line in lines)
 			{
 				// At most one step is recorded per line: the first one found in array order (a step
 				// that contains another, such as the chain for the full CRL, comes before it).
-				foreach (var executionStep in ExecusionSteps)
+				foreach (var executionStep in ExecutionSteps)
 				{
-					var indexOfExecusionStep = errorString.IndexOf(executionStep, StringComparison.OrdinalIgnoreCase);
-					if (indexOfExecusionStep > -1)
+					var indexOfExecutionStep = line.IndexOf(executionStep, StringComparison.OrdinalIgnoreCase);
+					if (indexOfExecutionStep > -1)
 					{
-						var result = errorString.Substring(indexOfExecusionStep + executionStep.Length);
+						var result = line.Substring(indexOfExecutionStep + executionStep.Length);
 						// Example: "check full crl signatures - OK" gives status "OK" for
 						// CheckFullCrlSignatures.
 						result = result.TrimStart(' ', '-').Replace("\r", "").Replace("\n", "");
@@ -77,7 +78,7 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 
 		public ItemCheckingResult GetX509ChainValid()
 		{
-			if (IsFailedStatus(CheckCertificateAndTime) || IsFailedStatus(PreapareCheckingCertificate) || IsFailedStatus(CheckCertificateStructure))
+			if (IsFailedStatus(CheckCertificateAndTime) || IsFailedStatus(PrepareCheckingCertificate) || IsFailedStatus(CheckCertificateStructure))
 				return ItemCheckingResultTemplates.X509ChainBuildFailed;
 
 			return new ItemCheckingResult(ValidationSuccess);
@@ -89,12 +90,12 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 			// both fail.
 			if (IsFailedStatus(BuildCertificatesChain))
 			{
-				return new ItemCheckingResult("WARNING", 20, "Не смогли найти доверенного корневого сертификата");
+				return new ItemCheckingResult(StatusCodes.WARNING, MessageCodesRepository.RootCertificateNotFound, "Не смогли найти доверенного корневого сертификата");
 			}
 
 			if (IsFailedStatus(VerifySignaturesInCertificateChain))
 			{
-				return new ItemCheckingResult("FAILED", 21, "Подпись сертификата признана не валидной");
+				return new ItemCheckingResult(StatusCodes.FAILED, MessageCodesRepository.CertificateSignatureNotValid, "Подпись сертификата признана не валидной");
 			}
 
 			return new ItemCheckingResult( ValidationSuccess);
@@ -103,7 +104,7 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 		public ItemCheckingResult GetExpirationValid()
 		{
 			if (IsFailedStatus(CheckExpiringInCertificateChain))
-				return new ItemCheckingResult("FAILED", 40, "На момент подписания документа срок действия сертификата истек или не наступил");
+				return new ItemCheckingResult(StatusCodes.FAILED, MessageCodesRepository.CertificateExparationTimeNotValid, "На момент подписания документа срок действия сертификата истек или не наступил");
 			return new ItemCheckingResult(ValidationSuccess);
 		}
 
@@ -112,11 +113,11 @@ namespace com.aldalin.brasalor.CryptoCore.Helpers
 			// A revoked certificate is checked first, so failure 50 takes precedence over warning
 			// 51 for CRL processing problems.
 			if (IsFailedStatus(SeekCheckingCertificateInCrlData))
-				return new ItemCheckingResult("FAILED", 50, "На момент подписания документа сертификат был отозван");
+				return new ItemCheckingResult(StatusCodes.FAILED, MessageCodesRepository.CertificateRevocated, "На момент подписания документа сертификат был отозван");
 
 			if (IsFailedStatus(ReadFullCrl) || IsFailedStatus(BuildCertificatesChainForFullCrl) || IsFailedStatus(RootCertificateForFullCrlAndCheckingCertificateMustBeOne) ||
 				IsFailedStatus(CheckFullCrlSignatures) || IsFailedStatus(CheckCertificatesChainInFullCrl))
-				return new ItemCheckingResult("WARNING", 51, "Не смогли произвести проверку отзыва для сертификата");
+				return new ItemCheckingResult(StatusCodes.WARNING, MessageCodesRepository.CertificateRevocationUnknown, "Не смогли произвести проверку отзыва для сертификата");
 
 			return new ItemCheckingResult(ValidationSuccess);
 		}

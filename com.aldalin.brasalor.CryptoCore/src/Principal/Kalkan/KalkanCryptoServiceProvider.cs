@@ -124,9 +124,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.Kalkan
             {
                 var cert = X509Certificate.FromPKCS12(file, this.Parameters.DefaultPIN);
 
-                var result = new X509Certificate2(cert.PEM);
-
-                return result;
+                return new X509Certificate2(cert.PEM);
             }
         }
 
@@ -155,7 +153,7 @@ namespace com.aldalin.brasalor.CryptoCore.Principal.Kalkan
                 using (var storeContext = new X509StoreContext())
                 {
                     int result = storeContext.checkByCrl(crl, X509Certificate.FromDER(bioCert));
-                    return result == 1 ? new CertificateValidationResult() : new CertificateValidationResult(50);
+                    return result == 1 ? new CertificateValidationResult() : new CertificateValidationResult(MessageCodesRepository.CertificateRevocated);
                 }
             }
             catch(Exception ex)
